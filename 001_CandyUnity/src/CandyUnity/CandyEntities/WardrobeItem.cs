@@ -1,0 +1,22 @@
+using AdventureLib;
+using Microsoft.Xna.Framework;
+
+using PixelEngine;
+
+namespace Candy
+{
+	public class WardrobeItem : InventoryItem
+	{
+		public PixImage InWardrobeImage { get; set; }
+
+		public WardrobeItem ()
+		{
+		}
+
+		public WardrobeItem (string imageName)
+			:base(imageName)
+		{
+			InWardrobeImage = Image;
+		}
+	}
+}

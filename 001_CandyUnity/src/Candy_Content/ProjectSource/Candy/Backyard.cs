@@ -1,0 +1,40 @@
+using AdventureLib;
+using PixelEngine;
+
+namespace Candy
+{
+    public class Backyard : OutsideRoom
+    {
+        public override bool HasRightExit
+        {
+            get { return ((Garage)AdventureGameState.Instance.GetRoom("Garage")).GarageDoor.Open; }
+        }
+
+        public Backyard()
+            : base("HouseBack", -2, 0, "Backyard")
+        {
+            AddLeftExit();
+
+            SimpleObject unreachableDestination = new SimpleObject("FallBush");
+            unreachableDestination.X = StartX + PixGame.PixelScale * 40;
+            unreachableDestination.Y = FloorBack - unreachableDestination.Height;
+            AddObject(unreachableDestination);
+
+            unreachableDestination = new SimpleObject("FallBush");
+            unreachableDestination.X = StartX + PixGame.PixelScale * 90;
+            unreachableDestination.Y = FloorBack - unreachableDestination.Height;
+            AddObject(unreachableDestination);
+
+            StorageBinStuck bin = new StorageBinStuck();
+            AddObject(bin, PixGame.PixelScale * 53, FloorMid);
+            AddItemToContainer(new UtilityBelt(), bin);
+
+            AddObject(new Broom(), PixGame.PixelScale * 77, FloorMid);
+        }
+
+        public override bool HasObjectRight(float y)
+        {
+            return HasRightExit;
+        }
+    }
+}

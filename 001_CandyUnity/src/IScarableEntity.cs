@@ -1,0 +1,7 @@
+namespace Candy
+{
+	public interface IScarableEntity
+	{
+		void Scare(AdventureLib.RoomObject scaringEntity);
+	}
+}
