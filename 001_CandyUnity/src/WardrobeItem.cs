@@ -8,7 +8,7 @@ namespace Candy
 	/// <summary>
 	/// A weird object that lives in the wardrobe and can be picked up by the player.
 	/// </summary>
-	public class WardrobeItem : RoomObject, ILandable
+	public partial class WardrobeItem : ILandable
 	{
 		public Vector2 Velocity;
 		MovingActor tCarriedBy;

@@ -34,6 +34,9 @@ namespace Candy
         public bool PlayedIntro { get; set; }
         public List<IScarableEntity> ScarableEntities { get; private set; }
         public Dictionary<string, List<RectangularLight>> Lights { get; private set; }
+        public static string WornCostume { get; set; }
+        public static string WornCostumeBrother { get; set; }
+        public bool disablingAchievement;
 
         private static float itemOffset = 0;
 
@@ -426,7 +429,7 @@ namespace Candy
                 supressKidGroups = false;
 
                 string costumeName = "Girl";
-                PixSaveState.TryGetString("GirlCostume", ref costumeName); 
+                PixSaveState.TryGetString("WornCostume", ref costumeName); 
                 Costume.GetCostume(costumeName).PutOn();
 
                 Scene.AddObject(Player);
@@ -444,7 +447,7 @@ namespace Candy
                 Brother brother = new Brother();
 
                 string brotherCostumeName = "Brother";
-                PixSaveState.TryGetString("BrotherCostume", ref brotherCostumeName);
+                PixSaveState.TryGetString("WornCostumeBrother", ref brotherCostumeName);
                 Costume.GetCostume(brotherCostumeName).PutOn();
 
                 brother.Room = GetRoom("BedroomBrother");

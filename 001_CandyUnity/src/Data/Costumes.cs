@@ -21,6 +21,7 @@ namespace Candy
 		public string ImageName;
 		public bool IsForBrother;
 		public string[] Conversation;
+		public string MirrorText;
 		public bool IsCloset = true;
 
 		public static Costume GetCostume(string name)
@@ -55,11 +56,14 @@ namespace Candy
 			{
 				InGame.WornCostumeBrother = Name;
 				PixSaveState.SetString("WornCostumeBrother", Name);
+				Brother.Instance.Costume = this;
 			}
 			else
 			{
 				InGame.WornCostume = Name;
 				PixSaveState.SetString("WornCostume", Name);
+				InGame.Instance.Player.Costume = this;
+				InGame.Instance.Player.Animation = new CostumeAnimation(this);
 			}
 			if (Name == "Cat Brother" && !InGame.Instance.disablingAchievement)
 			{

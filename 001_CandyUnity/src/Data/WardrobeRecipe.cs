@@ -7,7 +7,7 @@ namespace Candy
 	/// <summary>
 	/// A possible recipe that can be made by combining items.
 	/// </summary>
-	public class WardrobeRecipe
+	public partial class WardrobeRecipe
 	{
 		public static List<WardrobeRecipe> Recipes = new List<WardrobeRecipe>();
 		/// <summary>

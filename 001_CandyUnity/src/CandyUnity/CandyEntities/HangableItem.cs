@@ -27,6 +27,7 @@ namespace Candy
 			if (hanging) {
 				DY = 0;
 				MidY = MidY = band.Y + band.EquilibriumLength + PixGame.PixelScale*4;
+				foreach (IScarableEntity scarable in InGame.Instance.ScarableEntities) scarable.Scare(this);
 			}
 		}
 

@@ -5,7 +5,7 @@ using PixelEngine;
 
 namespace Candy
 {
-	public class WardrobeItem : InventoryItem
+	public partial class WardrobeItem : InventoryItem
 	{
 		public PixImage InWardrobeImage { get; set; }
 

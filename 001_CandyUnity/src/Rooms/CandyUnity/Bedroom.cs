@@ -3,7 +3,7 @@ namespace Candy {
 	using PixelEngine;
 
 	public class Bedroom : InsideRoom {
-		public Bedroom() : base("HouseFront", 0, -29 * PixGame.PixelScale, "Bedroom") {
+		public Bedroom() : base("HouseFront", 0f, -29 * PixGame.PixelScale, "Bedroom") {
 			var bed = new Bed();
 			bed.X = StartX + (PixGame.PixelScale * 10);
 			bed.Y = FloorMid - bed.Height;

@@ -2,16 +2,11 @@ using System.Collections.Generic;
 
 namespace Candy
 {
-    public class WardrobeRecipe
+    public partial class WardrobeRecipe
     {
-        public static List<WardrobeRecipe> Recipes { get; private set; }
-
-        public List<string> RequiredItems { get; set; }
-        public List<string> UsedItems { get; set; }
-
-        public string ProducedCostume { get; set; }
-        public WardrobeItem ProducedItem { get; set; }
-        public string ProduceMessage { get; set; }
+        public WardrobeRecipe()
+        {
+        }
 
         static WardrobeRecipe()
         {

@@ -1,0 +1,43 @@
+using System;
+using PixelEngine;
+
+namespace AdventureLib
+{
+	/// <summary>
+	/// A touch button showing its Child (an arrow or icon) centred. It only draws: the named input it stands
+	/// for is read from the input manager by the element that owns it.
+	/// </summary>
+	public class ArrowTouchButton : UIElement
+	{
+		public ArrowTouchButton(string buttonName)
+		{
+		}
+
+		public UIElement Child { get; set; }
+
+		protected override void GetContentSize(out float width, out float height)
+		{
+			width = height = 0;
+			if (Child != null)
+				Child.GetSize(out width, out height);
+		}
+
+		public override void Layout(float x, float y, float width, float height)
+		{
+			base.Layout(x, y, width, height);
+			if (Child == null)
+				return;
+			float childWidth, childHeight;
+			Child.GetSize(out childWidth, out childHeight);
+			UILayout content = ContentLayout;
+			Child.Layout(content.Offset.X + (content.Width - childWidth) / 2, content.Offset.Y + (content.Height - childHeight) / 2,
+				childWidth, childHeight);
+		}
+
+		protected override void DrawContents()
+		{
+			if (Child != null)
+				Child.Draw();
+		}
+	}
+}

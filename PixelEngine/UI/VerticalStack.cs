@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+
+namespace PixelEngine
+{
+	/// <summary>
+	/// Children one under the other from the top: heights add up, the widest child gives the width.
+	/// Each child is placed horizontally by its HorizontalAlignment.
+	/// </summary>
+	public class VerticalStack : UIElement
+	{
+		public List<UIElement> Children { get; } = new List<UIElement>();
+
+		protected override void GetContentSize(out float width, out float height)
+		{
+			width = height = 0;
+			foreach (var child in Children)
+			{
+				float w, h;
+				child.GetSize(out w, out h);
+				width = Math.Max(width, w);
+				height += h;
+			}
+		}
+
+		public override void Layout(float x, float y, float width, float height)
+		{
+			base.Layout(x, y, width, height);
+			var content = ContentLayout;
+			float top = content.Offset.Y;
+			foreach (var child in Children)
+			{
+				if (!child.Visible) continue;
+				float w, h;
+				child.GetSize(out w, out h);
+				child.Layout(Align(child.HorizontalAlignment, content.Offset.X, content.Width, w), top, w, h);
+				top += h;
+			}
+		}
+
+		public override void HandleInput(PixInputManager inputManager)
+		{
+			InputToChildren(Children, inputManager);
+		}
+
+		public override bool HandleGesture(PixGesture gesture)
+		{
+			return GestureToChildren(Children, gesture);
+		}
+
+		protected override void DrawContents()
+		{
+			DrawChildren(Children);
+		}
+	}
+}
