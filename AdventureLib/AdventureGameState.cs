@@ -40,7 +40,7 @@ namespace AdventureLib
 			};
 			mainDock.Children.Add(upperRightStack);
 
-			menuButton = new DialogButton("MenuBack", "Menu")
+			menuButton = new DialogButton("Interrupt", "Menu")
 			{
 				HorizontalAlignment = EHorizontalAlignment.Left,
 				VerticalAlignment = EVerticalAlignment.Top,
@@ -133,7 +133,7 @@ namespace AdventureLib
 			UpdateCamera();
 			UpdateFade(secondsElapsed);
 
-			if (menuButton.Visible && (InputManager.WasClicked("MenuBack") || Tapped(menuButton)))
+			if (menuButton.Visible && (InputManager.WasClicked("Interrupt") || Tapped(menuButton)))
 				AdventureGame.Instance.ShowPauseMenu();
 		}
 

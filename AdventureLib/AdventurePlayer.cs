@@ -139,9 +139,12 @@ namespace AdventureLib
 		}
 
 		/// <summary>
-		/// The objects of the player's room (and its doors) in the scene whose bounding box overlaps the player's:
+		/// The objects of the player's room (and its doors) in the scene that are side by side with the player, within
+		/// Reach art pixels of its left or right edge:
 		/// higher CollisionPriority first, then the nearest to the player's middle.
 		/// </summary>
+		static float Reach { get { return 5 * PixGame.PixelScale; } }
+
 		List<RoomObject> ObjectsInReach()
 		{
 			List<RoomObject> objects = new List<RoomObject>();
@@ -153,7 +156,8 @@ namespace AdventureLib
 					continue;
 				if (roomObject.Room != Room && !Room.Doors.Contains(roomObject as Door))
 					continue;
-				if (box.Intersects(roomObject.BoundingBox))
+				Rectangle other = roomObject.BoundingBox;
+				if (other.Right > box.Left - Reach && other.Left < box.Right + Reach)
 					objects.Add(roomObject);
 			}
 
@@ -213,7 +217,8 @@ namespace AdventureLib
 				}
 
 				ItemContainer container = roomObject as ItemContainer ?? (other != null ? other.Container : null);
-				if (container != null && container.AcceptsItems && container.Open && container.Item == null)
+				if (container != null && container.AcceptsItems && container.Open && container.Item == null
+					&& held.Width <= container.MaxItemWidth && held.Height <= container.MaxItemHeight)
 				{
 					string text = container.GetItemInteractText(held) ?? "Put " + held.Name + " in " + container.Name;
 					if (execute)

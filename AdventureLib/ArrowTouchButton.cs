@@ -4,13 +4,16 @@ using PixelEngine;
 namespace AdventureLib
 {
 	/// <summary>
-	/// A touch button showing its Child (an arrow or icon) centred. It only draws: the named input it stands
-	/// for is read from the input manager by the element that owns it.
+	/// A touch button showing its Child (an arrow or icon) centred. A tap on it counts as a click of the named
+	/// input it stands for, which the element that owns it reads from the input manager.
 	/// </summary>
 	public class ArrowTouchButton : UIElement
 	{
+		string buttonName;
+
 		public ArrowTouchButton(string buttonName)
 		{
+			this.buttonName = buttonName;
 		}
 
 		public UIElement Child { get; set; }
@@ -32,6 +35,14 @@ namespace AdventureLib
 			UILayout content = ContentLayout;
 			Child.Layout(content.Offset.X + (content.Width - childWidth) / 2, content.Offset.Y + (content.Height - childHeight) / 2,
 				childWidth, childHeight);
+		}
+
+		public override bool HandleGesture(PixGesture gesture)
+		{
+			if (gesture.GestureType != EPixGestureType.Tap)
+				return false;
+			PixGameBase.InputManager.Click(buttonName);
+			return true;
 		}
 
 		protected override void DrawContents()

@@ -46,6 +46,12 @@ namespace PixelEngine
 		}
 
 		/// <summary>True in the first frame in which any key or click went down (once per run).</summary>
+		/// <summary>A touch button stands for its named input: it counts as clicked in this frame.</summary>
+		public void Click(string buttonName)
+		{
+			clicked.Add(Resolve(buttonName));
+		}
+
 		public bool GetInitialInput()
 		{
 			return initialInput;

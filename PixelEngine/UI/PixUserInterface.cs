@@ -49,20 +49,20 @@ namespace PixelEngine
 			var gestures = new List<PixGesture>(input.Gestures);
 			if (popups.Count > 0)
 			{
-				TopPopup.HandleInput(input);
 				foreach (var gesture in gestures)
 				{
 					if (popups.Count > 0) TopPopup.HandleGesture(gesture);
 				}
+				if (popups.Count > 0) TopPopup.HandleInput(input);
 				input.ClearPressed();
 			}
 			else if (Root != null)
 			{
-				Root.HandleInput(input);
 				foreach (var gesture in gestures)
 				{
 					Root.HandleGesture(gesture);
 				}
+				Root.HandleInput(input);
 			}
 		}
 

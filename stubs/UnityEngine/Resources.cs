@@ -1,6 +1,6 @@
 // Plain stand-in for Unity's Resources loader that the game calls. The game's art and sound are not shipped:
 // a texture is read from "Resources/<path>.ppm" (plain PPM text, P3) next to the program if that file exists,
-// otherwise it is a blank 16x16 placeholder; an audio clip is an empty clip that only carries its name.
+// otherwise it is a blank 3x3 placeholder; an audio clip is an empty clip that only carries its name.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,7 +15,7 @@ namespace UnityEngine
 			if (typeof(T) == typeof(Texture2D))
 			{
 				string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".ppm");
-				result = File.Exists(file) ? ReadPpm(file) : new Texture2D(16, 16);
+				result = File.Exists(file) ? ReadPpm(file) : new Texture2D(3, 3);
 			}
 			else if (typeof(T) == typeof(AudioClip))
 			{

@@ -22,7 +22,7 @@ namespace Candy
 			InputManager.AddMapping("Interact", UnityEngine.KeyCode.E);
 			InputManager.AddMapping("Item", UnityEngine.KeyCode.Q);
 			InputManager.AddMapping("Interrupt", UnityEngine.KeyCode.Escape);
-			InputManager.AddMapping("MenuBack", UnityEngine.KeyCode.Escape);
+			InputManager.AddMapping("MenuBack", UnityEngine.KeyCode.Backspace);
 			InputManager.AddMapping("MenuLeft", UnityEngine.KeyCode.LeftArrow);
 			InputManager.AddMapping("MenuRight", UnityEngine.KeyCode.RightArrow);
 			InputManager.AddMapping("MenuUp", UnityEngine.KeyCode.UpArrow);

@@ -6,12 +6,8 @@ namespace Candy
 	/// <summary>
 	/// Mr. Peabody, who gives candy at his door and looks for Mr. Pickles
 	/// </summary>
-	public class Peabody : MovingActor
+	public class Peabody : CandyNeighbor
 	{
-		float busySeconds = 0;
-
-		public bool Busy { get { return busySeconds > 0; } }
-
 		public Peabody()
 		{
 			Animation = new PixAnimation("Peabody");
@@ -20,19 +16,6 @@ namespace Candy
 			Animation.AddSequence("Stand", new int[] { 0 });
 			Animation.AddSequence("Oowoo", new int[] { 2, 3 }, 4, true);
 			Animation.PlaySequence("Stand");
-		}
-
-		public void GiveCandy()
-		{
-			PlaySound("DefaultItem");
-			InGame.Instance.Player.NumCandy += 1;
-			busySeconds = 1;
-		}
-
-		public override void Update(float secondsElapsed)
-		{
-			base.Update(secondsElapsed);
-			busySeconds -= secondsElapsed;
 		}
 	}
 }
