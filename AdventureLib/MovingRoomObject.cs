@@ -87,7 +87,7 @@ namespace AdventureLib
 	/// </summary>
 	public class Speaker : MovingRoomObject
 	{
-		PixText speech;
+		Speech speech;
 		float speechWidth;
 		float speechHeight;
 		float speechSeconds;
@@ -113,7 +113,7 @@ namespace AdventureLib
 			if (!string.IsNullOrEmpty(text))
 			{
 				new TextBlock(text).GetSize(out speechWidth, out speechHeight);
-				speech = new PixText(text);
+				speech = new Speech(text, this);
 				PlaceSpeech();
 				PixGame.Instance.Scene.AddObject(speech);
 			}
@@ -158,6 +158,24 @@ namespace AdventureLib
 			x = Math.Max(scene.CameraX, Math.Min(x, scene.CameraX + PixGame.Instance.ScreenWidth - speechWidth));
 			speech.X = x;
 			speech.Y = Y - speechHeight - 2 * PixGame.PixelScale;
+		}
+
+		/// <summary>The text being said, drawn only in its speaker's zone.</summary>
+		class Speech : PixText
+		{
+			readonly RoomObject speaker;
+
+			public Speech(string text, RoomObject speaker)
+				: base(text)
+			{
+				this.speaker = speaker;
+			}
+
+			public override void Draw()
+			{
+				if (!speaker.InOtherZone)
+					base.Draw();
+			}
 		}
 
 		void RemoveSpeech()

@@ -18,7 +18,7 @@ namespace Candy
 			this.playAudio = playAudio;
 
 			InputManager.AddMapping("Continue", UnityEngine.KeyCode.Return);
-			InputManager.AddMapping("ContinueOrBack", UnityEngine.KeyCode.Space);
+			InputManager.AddMapping("ContinueOrBack", UnityEngine.KeyCode.Return, UnityEngine.KeyCode.Space, UnityEngine.KeyCode.Backspace);
 			InputManager.AddMapping("Interact", UnityEngine.KeyCode.E);
 			InputManager.AddMapping("Item", UnityEngine.KeyCode.Q);
 			InputManager.AddMapping("Interrupt", UnityEngine.KeyCode.Escape);
