@@ -1,15 +1,12 @@
 using System;
-using System.Collections.Generic;
 
 namespace PixelEngine
 {
 	/// <summary>
 	/// Children placed inside the dock's area by their own alignments; the dock wants the size of its largest child.
 	/// </summary>
-	public class Dock : UIElement
+	public class Dock : UIContainer
 	{
-		public List<UIElement> Children { get; } = new List<UIElement>();
-
 		protected override void GetContentSize(out float width, out float height)
 		{
 			width = height = 0;
@@ -30,21 +27,6 @@ namespace PixelEngine
 			{
 				if (child.Visible) LayoutAligned(child, content.Offset.X, content.Offset.Y, content.Width, content.Height);
 			}
-		}
-
-		public override void HandleInput(PixInputManager inputManager)
-		{
-			InputToChildren(Children, inputManager);
-		}
-
-		public override bool HandleGesture(PixGesture gesture)
-		{
-			return GestureToChildren(Children, gesture);
-		}
-
-		protected override void DrawContents()
-		{
-			DrawChildren(Children);
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 namespace PixelEngine
 {
@@ -7,10 +6,8 @@ namespace PixelEngine
 	/// Children side by side from the left: widths add up, the tallest child gives the height.
 	/// Each child is placed vertically by its VerticalAlignment.
 	/// </summary>
-	public class HorizontalStack : UIElement
+	public class HorizontalStack : UIContainer
 	{
-		public List<UIElement> Children { get; } = new List<UIElement>();
-
 		protected override void GetContentSize(out float width, out float height)
 		{
 			width = height = 0;
@@ -36,21 +33,6 @@ namespace PixelEngine
 				child.Layout(left, Align(child.VerticalAlignment, content.Offset.Y, content.Height, h), w, h);
 				left += w;
 			}
-		}
-
-		public override void HandleInput(PixInputManager inputManager)
-		{
-			InputToChildren(Children, inputManager);
-		}
-
-		public override bool HandleGesture(PixGesture gesture)
-		{
-			return GestureToChildren(Children, gesture);
-		}
-
-		protected override void DrawContents()
-		{
-			DrawChildren(Children);
 		}
 	}
 }

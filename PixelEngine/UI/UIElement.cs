@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 
 namespace PixelEngine
@@ -144,35 +143,6 @@ namespace PixelEngine
 			float w, h;
 			child.GetSize(out w, out h);
 			child.Layout(Align(child.HorizontalAlignment, x, width, w), Align(child.VerticalAlignment, y, height, h), w, h);
-		}
-
-		internal static void InputToChildren(List<UIElement> children, PixInputManager inputManager)
-		{
-			for (int i = 0; i < children.Count; i++)
-			{
-				if (children[i].Visible) children[i].HandleInput(inputManager);
-			}
-		}
-
-		/// <summary>
-		/// Passes a gesture to the top-most visible child under its position.
-		/// </summary>
-		internal static bool GestureToChildren(List<UIElement> children, PixGesture gesture)
-		{
-			for (int i = children.Count - 1; i >= 0; i--)
-			{
-				var child = children[i];
-				if (child.Visible && child.Bounds.Contains(gesture.Position) && child.HandleGesture(gesture)) return true;
-			}
-			return false;
-		}
-
-		internal static void DrawChildren(List<UIElement> children)
-		{
-			for (int i = 0; i < children.Count; i++)
-			{
-				children[i].Draw();
-			}
 		}
 
 		internal static UnityEngine.Rect ToRect(float x, float y, float width, float height)

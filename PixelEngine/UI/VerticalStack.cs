@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 namespace PixelEngine
 {
@@ -7,10 +6,8 @@ namespace PixelEngine
 	/// Children one under the other from the top: heights add up, the widest child gives the width.
 	/// Each child is placed horizontally by its HorizontalAlignment.
 	/// </summary>
-	public class VerticalStack : UIElement
+	public class VerticalStack : UIContainer
 	{
-		public List<UIElement> Children { get; } = new List<UIElement>();
-
 		protected override void GetContentSize(out float width, out float height)
 		{
 			width = height = 0;
@@ -36,21 +33,6 @@ namespace PixelEngine
 				child.Layout(Align(child.HorizontalAlignment, content.Offset.X, content.Width, w), top, w, h);
 				top += h;
 			}
-		}
-
-		public override void HandleInput(PixInputManager inputManager)
-		{
-			InputToChildren(Children, inputManager);
-		}
-
-		public override bool HandleGesture(PixGesture gesture)
-		{
-			return GestureToChildren(Children, gesture);
-		}
-
-		protected override void DrawContents()
-		{
-			DrawChildren(Children);
 		}
 	}
 }
