@@ -133,7 +133,7 @@ namespace AdventureLib
 			UpdateCamera();
 			UpdateFade(secondsElapsed);
 
-			if (menuButton.Visible && (InputManager.WasClicked("Interrupt") || Tapped(menuButton)))
+			if (menuButton.Visible && InputManager.WasClicked("Interrupt"))
 				AdventureGame.Instance.ShowPauseMenu();
 		}
 
@@ -467,16 +467,6 @@ namespace AdventureLib
 			actionTextBlock.Text = actionText == null ? null : "Interact: " + actionText;
 			itemTextBlock.Text = itemText == null ? null : "Item: " + itemText;
 			PixGame.Instance.UserInterface.NeedLayoutUpdate = true;
-		}
-
-		bool Tapped(UIElement element)
-		{
-			foreach (PixGesture gesture in InputManager.Gestures)
-			{
-				if (gesture.GestureType == EPixGestureType.Tap && element.Bounds.Contains(gesture.Position))
-					return true;
-			}
-			return false;
 		}
 	}
 }
