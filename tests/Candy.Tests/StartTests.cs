@@ -7,7 +7,7 @@ namespace Candy.Tests
 	public class StartTests
 	{
 		[Fact]
-		public void HostStartsTheGameInTrialModeAndSkippingTheIntroReachesTheBedroom()
+		public void HostStartsTheGameInTrialModeAndTappingSkipReachesTheBedroom()
 		{
 			var runner = Play.Start();
 
@@ -18,8 +18,11 @@ namespace Candy.Tests
 			Assert.Equal(EAppStore.TestStore, AppStore.StoreType);
 			Assert.Null(AppStore.AchievementInterface);
 
-			runner.Press(UnityEngine.KeyCode.Return);
-			runner.Press(UnityEngine.KeyCode.Tab);
+			// On a touch screen: a first tap shows the Skip button, a tap on it skips the intro.
+			runner.Click(10, 500);
+			Assert.Equal("FrontYardNeighbor2", AdventureGameState.Instance.CurrentRoom.Name);
+			UnityEngine.DrawnItem skip = UnityEngine.FrameRecord.Items.Find(item => item.IsText && item.Name == "Skip");
+			runner.Click(skip.X + 5, skip.Y + 5);
 			runner.Wait(0.5f);
 
 			Assert.Equal("Bedroom", AdventureGameState.Instance.CurrentRoom.Name);
