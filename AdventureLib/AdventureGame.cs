@@ -3,7 +3,9 @@ using PixelEngine;
 
 namespace AdventureLib
 {
-	/// <summary>A game played in AdventureGameStates; it has the pause menu.</summary>
+	/// <summary>
+	/// A game played in AdventureGameStates; it has the pause menu.
+	/// </summary>
 	public class AdventureGame : PixGame
 	{
 		public AdventureGame(int width, int height)
@@ -16,7 +18,9 @@ namespace AdventureLib
 			get { return PixGameBase.Instance as AdventureGame; }
 		}
 
-		/// <summary>Pauses the game under a menu: "Resume", or "Visit Website" (opens WebsiteURL).</summary>
+		/// <summary>
+		/// Pauses the game under a menu: "Resume", or "Visit Website" (opens WebsiteURL).
+		/// </summary>
 		public void ShowPauseMenu()
 		{
 			PauseGame();

@@ -49,14 +49,14 @@ namespace AdventureLib
 			};
 			mainDock.Children.Add(menuButton);
 
-			HorizontalStack inputs = new HorizontalStack()
+			VerticalStack inputs = new VerticalStack()
 			{
 				HorizontalAlignment = EHorizontalAlignment.Center,
 				VerticalAlignment = EVerticalAlignment.Bottom,
 				VerticalPadding = padding
 			};
-			inputs.Children.Add(actionTextBlock = new TextBlock() { HorizontalPadding = padding });
-			inputs.Children.Add(itemTextBlock = new TextBlock() { HorizontalPadding = padding });
+			inputs.Children.Add(actionTextBlock = new TextBlock() { HorizontalAlignment = EHorizontalAlignment.Center });
+			inputs.Children.Add(itemTextBlock = new TextBlock() { HorizontalAlignment = EHorizontalAlignment.Center });
 			inputButtonDock = inputs;
 			mainDock.Children.Add(inputButtonDock);
 		}
@@ -72,22 +72,34 @@ namespace AdventureLib
 
 		public Room CurrentRoom { get; private set; }
 
-		/// <summary>The camera follows it; when it gets into another room, that room becomes the current one.</summary>
+		/// <summary>
+		/// The camera follows it; when it gets into another room, that room becomes the current one.
+		/// </summary>
 		public PixEntity CameraFocusEntity { get; set; }
 
-		/// <summary>The next camera update jumps instead of gliding.</summary>
+		/// <summary>
+		/// The next camera update jumps instead of gliding.
+		/// </summary>
 		public bool MoveCameraInstantly { get; set; }
 
-		/// <summary>The label of the Interact input (the action at the object in reach), or null.</summary>
+		/// <summary>
+		/// The label of the Interact input (the action at the object in reach), or null.
+		/// </summary>
 		public string ActionText { get; private set; }
 
-		/// <summary>The label of the Item input, or null.</summary>
+		/// <summary>
+		/// The label of the Item input, or null.
+		/// </summary>
 		public string ItemText { get; private set; }
 
-		/// <summary>0: the picture is shown, 1: all black (only a level; nothing draws it).</summary>
+		/// <summary>
+		/// 0: the picture is shown, 1: all black (drawn over the room and the scene, under the UI).
+		/// </summary>
 		internal float FadeLevel { get; private set; }
 
-		/// <summary>Seconds the state has been updated.</summary>
+		/// <summary>
+		/// Seconds the state has been updated.
+		/// </summary>
 		internal float Clock { get; private set; }
 
 		internal List<Room> Rooms
@@ -107,7 +119,7 @@ namespace AdventureLib
 			speakers.Clear();
 			CurrentRoom = null;
 			CameraFocusEntity = null;
-			FadeLevel = fadeTarget = 0;
+			FadeLevel = fadeTarget = 1;
 			SetActionContext(null, null);
 			PixGame.Instance.UserInterface.Root = mainDock;
 		}
@@ -142,9 +154,14 @@ namespace AdventureLib
 			if (CurrentRoom != null)
 				CurrentRoom.Draw();
 			Scene.Draw();
+			if (FadeLevel > 0)
+				UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(0, 0, PixGame.Instance.ScreenWidth, PixGame.Instance.ScreenHeight),
+					PixGame.Instance.SingleWhitePixelImage.Texture, new UnityEngine.Rect(0, 0, 1, 1), new UnityEngine.Color(0, 0, 0, FadeLevel));
 		}
 
-		/// <summary>Called with every text a speaker says; nothing here.</summary>
+		/// <summary>
+		/// Called with every text a speaker says; nothing here.
+		/// </summary>
 		public virtual void TextWasSaid(Speaker speaker, string text)
 		{
 		}
@@ -196,7 +213,9 @@ namespace AdventureLib
 			return room;
 		}
 
-		/// <summary>Stops the current room and starts the given one.</summary>
+		/// <summary>
+		/// Stops the current room and starts the given one.
+		/// </summary>
 		public void SetRoom(Room room)
 		{
 			if (room == CurrentRoom)
@@ -246,7 +265,9 @@ namespace AdventureLib
 			return found;
 		}
 
-		/// <summary>The room of the entity's zone that contains the entity's middle.</summary>
+		/// <summary>
+		/// The room of the entity's zone that contains the entity's middle.
+		/// </summary>
 		public Room GetContainingRoom(RoomObject entity)
 		{
 			return GetContainingRoom(entity.Room.Zone, entity.MidX, entity.MidY);
@@ -265,7 +286,9 @@ namespace AdventureLib
 			Link(door1, door2, openSound, closeSound);
 		}
 
-		/// <summary>Like AddDoor, with door2 on the other side of the same wall: at the mirrored place in room2.</summary>
+		/// <summary>
+		/// Like AddDoor, with door2 on the other side of the same wall: at the mirrored place in room2.
+		/// </summary>
 		public void AddDoorToFlipside(Room room1, Door door1, float x, float y, Room room2, Door door2, string sound)
 		{
 			door1.SizeAsDoorway();
@@ -308,7 +331,9 @@ namespace AdventureLib
 
 		#region Camera
 
-		/// <summary>Puts the camera on the middle of the current room.</summary>
+		/// <summary>
+		/// Puts the camera on the middle of the current room.
+		/// </summary>
 		public void CenterCameraOnRoom()
 		{
 			if (CurrentRoom == null)
@@ -382,7 +407,9 @@ namespace AdventureLib
 
 		#region Popups
 
-		/// <summary>Shows the element as a popup; with inputs, framed with a row of their buttons under it.</summary>
+		/// <summary>
+		/// Shows the element as a popup; with inputs, framed with a row of their buttons under it.
+		/// </summary>
 		public void ShowPopup(UIElement content, DialogInput[] inputs = null)
 		{
 			if (inputs == null)
@@ -393,7 +420,9 @@ namespace AdventureLib
 			ShowFramedPopup(content, inputs);
 		}
 
-		/// <summary>Shows the text in a frame with a row of the inputs' buttons under it.</summary>
+		/// <summary>
+		/// Shows the text in a frame with a row of the inputs' buttons under it.
+		/// </summary>
 		public void ShowPopup(string text, DialogInput[] inputs)
 		{
 			ShowFramedPopup(new TextBlock(text) { HorizontalAlignment = EHorizontalAlignment.Center }, inputs);
@@ -417,7 +446,9 @@ namespace AdventureLib
 			PixGame.Instance.UserInterface.ShowPopup(frame);
 		}
 
-		/// <summary>The text with one "Continue" button that closes it.</summary>
+		/// <summary>
+		/// The text with one "Continue" button that closes it.
+		/// </summary>
 		public void ShowContinuePopup(string text)
 		{
 			ShowPopup(text, new DialogInput[]
@@ -438,10 +469,12 @@ namespace AdventureLib
 
 		/// <summary>
 		/// The trial's limit: the text, an offer of the full game ("Buy Full Game" opens its store page) and "Not Now".
+		/// The game is paused until one of them is chosen.
 		/// </summary>
 		public void ShowUpsell(PixEntity entity, string text)
 		{
 			string storePage = "https://play.google.com/store/apps/details?id=" + AppStore.UpsellAppID;
+			PixGame.Instance.PauseGame();
 			ShowPopup(text + "\n\nThe full game lets you go everywhere!", new DialogInput[]
 			{
 				new DialogInput()
@@ -449,15 +482,17 @@ namespace AdventureLib
 					ButtonName = "VisitWebsite",
 					Text = "Buy Full Game",
 					CloseOnInput = true,
-					Action = () => UnityEngine.Application.OpenURL(storePage)
+					Action = () => { PixGame.Instance.ResumeGame(); UnityEngine.Application.OpenURL(storePage); }
 				},
-				new DialogInput() { ButtonName = "Continue", Text = "Not Now", CloseOnInput = true }
+				new DialogInput() { ButtonName = "Continue", Text = "Not Now", CloseOnInput = true, Action = PixGame.Instance.ResumeGame }
 			});
 		}
 
 		#endregion
 
-		/// <summary>Sets the labels of the Interact and Item inputs shown in the input dock (null: none).</summary>
+		/// <summary>
+		/// Sets the labels of the Interact and Item inputs shown in the input dock (null: none).
+		/// </summary>
 		public void SetActionContext(string actionText, string itemText)
 		{
 			if (actionText == ActionText && itemText == ItemText)

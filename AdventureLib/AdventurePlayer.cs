@@ -19,7 +19,9 @@ namespace AdventureLib
 			RunSpeed = 300 * PixGame.PixelScale;
 		}
 
-		/// <summary>The item the player holds; it is shown at the player.</summary>
+		/// <summary>
+		/// The item the player holds; it is shown at the player.
+		/// </summary>
 		public InventoryItem Item
 		{
 			get { return item; }
@@ -48,7 +50,9 @@ namespace AdventureLib
 			}
 		}
 
-		/// <summary>How fast the player gets to walking speed, in pixels per second squared.</summary>
+		/// <summary>
+		/// How fast the player gets to walking speed, in pixels per second squared.
+		/// </summary>
 		public float RunSpeed { get; set; }
 
 		public bool CanMove
@@ -61,7 +65,9 @@ namespace AdventureLib
 			get { return RunSpeed; }
 		}
 
-		/// <summary>The player no longer answers to the inputs (scripts can still move it).</summary>
+		/// <summary>
+		/// The player no longer answers to the inputs (scripts can still move it).
+		/// </summary>
 		public void Freeze()
 		{
 			frozen = true;
@@ -91,7 +97,9 @@ namespace AdventureLib
 				item.Drop(this, true);
 		}
 
-		/// <summary>A footstep.</summary>
+		/// <summary>
+		/// A footstep.
+		/// </summary>
 		public void Step()
 		{
 			PlaySound("Step");
@@ -123,7 +131,9 @@ namespace AdventureLib
 				ItemAction(inReach, true);
 		}
 
-		/// <summary>Things to use, items, and other objects that have something to look at.</summary>
+		/// <summary>
+		/// Things to use, items, and other objects that have something to look at.
+		/// </summary>
 		static bool CanInteract(RoomObject roomObject)
 		{
 			return roomObject.ActionString != null
@@ -141,7 +151,7 @@ namespace AdventureLib
 		/// <summary>
 		/// The objects of the player's room (and its doors) in the scene that are side by side with the player, within
 		/// Reach art pixels of its left or right edge:
-		/// higher CollisionPriority first, then the nearest to the player's middle.
+		/// higher CollisionPriority first, then the nearest to the player's middle along the floor.
 		/// </summary>
 		static float Reach { get { return 5 * PixGame.PixelScale; } }
 
@@ -161,10 +171,10 @@ namespace AdventureLib
 					objects.Add(roomObject);
 			}
 
-			Vector2 middle = MidPoint;
+			float middle = MidX;
 			objects.Sort((a, b) => a.CollisionPriority != b.CollisionPriority
 				? b.CollisionPriority.CompareTo(a.CollisionPriority)
-				: Vector2.Distance(a.MidPoint, middle).CompareTo(Vector2.Distance(b.MidPoint, middle)));
+				: Math.Abs(a.MidX - middle).CompareTo(Math.Abs(b.MidX - middle)));
 			return objects;
 		}
 

@@ -29,22 +29,30 @@ namespace AdventureLib
 
 		public Door OtherDoor { get; set; }
 
-		/// <summary>Asked with the entity that wants to go through; false keeps the door shut.</summary>
+		/// <summary>
+		/// Asked with the entity that wants to go through; false keeps the door shut.
+		/// </summary>
 		public Func<PixEntity, bool> OpenAction { get; set; }
 
-		/// <summary>True for a moment after someone went through (a window stays open once opened).</summary>
+		/// <summary>
+		/// True for a moment after someone went through (a window stays open once opened).
+		/// </summary>
 		public bool Open
 		{
 			get { return keptOpen || AdventureGameState.Instance.Clock < openUntil; }
 		}
 
-		/// <summary>Going through needs no fade.</summary>
+		/// <summary>
+		/// Going through needs no fade.
+		/// </summary>
 		public bool InstantTransport { get; set; }
 
 		public float DoorEntityXOffset { get; set; }
 		public float DoorEntityYOffset { get; set; }
 
-		/// <summary>Walking limits given to an actor that comes out of this door (the defaults clear them).</summary>
+		/// <summary>
+		/// Walking limits given to an actor that comes out of this door (the defaults clear them).
+		/// </summary>
 		public float ForceStartMoveX { get; set; }
 		public float ForceEndMoveX { get; set; }
 
@@ -89,7 +97,9 @@ namespace AdventureLib
 				other.PlaySound(closeSound);
 		}
 
-		/// <summary>Both doors are open for a moment; an actor takes the walking limits of the door it came out of.</summary>
+		/// <summary>
+		/// Both doors are open for a moment; an actor takes the walking limits of the door it came out of.
+		/// </summary>
 		internal void Passed(RoomObject entity, Door exit)
 		{
 			openUntil = AdventureGameState.Instance.Clock + 1;
@@ -107,7 +117,9 @@ namespace AdventureLib
 			keptOpen = true;
 		}
 
-		/// <summary>A door without a picture gets the size of a doorway, so that it can be reached.</summary>
+		/// <summary>
+		/// A door without a picture gets the size of a doorway, so that it can be reached.
+		/// </summary>
 		internal void SizeAsDoorway()
 		{
 			if (Image == null && Animation == null)
@@ -123,7 +135,9 @@ namespace AdventureLib
 		}
 	}
 
-	/// <summary>A window: the first interaction opens it, then it is a door like any other.</summary>
+	/// <summary>
+	/// A window: the first interaction opens it, then it is a door like any other.
+	/// </summary>
 	public class Window : Door
 	{
 		internal override string DefaultActionString

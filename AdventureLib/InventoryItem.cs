@@ -36,23 +36,33 @@ namespace AdventureLib
 			Sprite = sprite ?? new PixSprite { Height = height };
 		}
 
-		/// <summary>The container holding the item, or null.</summary>
+		/// <summary>
+		/// The container holding the item, or null.
+		/// </summary>
 		public ItemContainer Container { get; internal set; }
 
-		/// <summary>The line the item stands on (where it lands when dropped).</summary>
+		/// <summary>
+		/// The line the item stands on (where it lands when dropped).
+		/// </summary>
 		public float FloorLevel { get; set; }
 
-		/// <summary>Played when the item is picked up or put somewhere.</summary>
+		/// <summary>
+		/// Played when the item is picked up or put somewhere.
+		/// </summary>
 		public string Sound { get; }
 
 		public bool NPCCanPickup { get; set; } = true;
 		public bool IsNamePlural { get; set; }
 		public bool IsDivisible { get; set; }
 
-		/// <summary>Another item can be used on this one (see CanItemInteract).</summary>
+		/// <summary>
+		/// Another item can be used on this one (see CanItemInteract).
+		/// </summary>
 		public bool IsItemInteractable { get; set; }
 
-		/// <summary>The bottom pixel row is not shown once the item was picked up (e.g. the nails of a sign).</summary>
+		/// <summary>
+		/// The bottom pixel row is not shown once the item was picked up (e.g. the nails of a sign).
+		/// </summary>
 		public bool CutOffBottomPixelOnPickup { get; set; }
 
 		internal override bool Falls
@@ -65,7 +75,9 @@ namespace AdventureLib
 			get { return FloorLevel; }
 		}
 
-		/// <summary>In a container (as its item) or in a room's list of objects.</summary>
+		/// <summary>
+		/// In a container (as its item) or in a room's list of objects.
+		/// </summary>
 		internal bool IsPlaced
 		{
 			get { return (Container != null && Container.Item == this) || (Room != null && Room.RoomObjects.Contains(this)); }
@@ -76,7 +88,9 @@ namespace AdventureLib
 			return true;
 		}
 
-		/// <summary>Takes the item out of its container or its room and returns it (null: it stays where it is).</summary>
+		/// <summary>
+		/// Takes the item out of its container or its room and returns it (null: it stays where it is).
+		/// </summary>
 		public virtual InventoryItem Pickup(PixEntity entity)
 		{
 			if (Container != null)
@@ -96,20 +110,26 @@ namespace AdventureLib
 			return this;
 		}
 
-		/// <summary>Called when the item goes into a container.</summary>
+		/// <summary>
+		/// Called when the item goes into a container.
+		/// </summary>
 		public virtual bool PutInContainer(ItemContainer container)
 		{
 			Container = container;
 			return true;
 		}
 
-		/// <summary>Drops the item at the entity's feet, into the entity's room.</summary>
+		/// <summary>
+		/// Drops the item at the entity's feet, into the entity's room.
+		/// </summary>
 		public void Drop(RoomObject entity)
 		{
 			Drop(entity, false);
 		}
 
-		/// <summary>Drops the item from the entity's middle into its room; with momentum it keeps the entity's speed.</summary>
+		/// <summary>
+		/// Drops the item from the entity's middle into its room; with momentum it keeps the entity's speed.
+		/// </summary>
 		public virtual void Drop(RoomObject entity, bool useMomentum)
 		{
 			Release();
@@ -121,7 +141,9 @@ namespace AdventureLib
 			Fall(entity.Y + entity.Height);
 		}
 
-		/// <summary>Drops the item from x, y (its top-left corner) to the floor of the room.</summary>
+		/// <summary>
+		/// Drops the item from x, y (its top-left corner) to the floor of the room.
+		/// </summary>
 		public void Drop(float x, float y, Room room)
 		{
 			Release();
@@ -131,7 +153,9 @@ namespace AdventureLib
 			Fall(room.FloorMid);
 		}
 
-		/// <summary>Called when a dropped item lands.</summary>
+		/// <summary>
+		/// Called when a dropped item lands.
+		/// </summary>
 		public virtual void Hit()
 		{
 		}
@@ -145,7 +169,9 @@ namespace AdventureLib
 			}
 		}
 
-		/// <summary>Out of its container and out of the hands of whoever holds it.</summary>
+		/// <summary>
+		/// Out of its container and out of the hands of whoever holds it.
+		/// </summary>
 		void Release()
 		{
 			if (Container != null)
@@ -173,7 +199,9 @@ namespace AdventureLib
 			}
 		}
 
-		/// <summary>Draws the item in front of what holds it; the item's own depth comes back when it is put down.</summary>
+		/// <summary>
+		/// Draws the item in front of what holds it; the item's own depth comes back when it is put down.
+		/// </summary>
 		internal void SetPlacedDepth(float depth)
 		{
 			if (!depthSaved)

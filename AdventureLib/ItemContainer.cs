@@ -28,7 +28,9 @@ namespace AdventureLib
 			}
 		}
 
-		/// <summary>The player can put items in.</summary>
+		/// <summary>
+		/// The player can put items in.
+		/// </summary>
 		public bool AcceptsItems { get; set; }
 
 		public float ItemXOffset { get; set; }
@@ -77,7 +79,9 @@ namespace AdventureLib
 			return true;
 		}
 
-		/// <summary>Takes the item out; false if it is not in here, or, unless forced, the container is closed.</summary>
+		/// <summary>
+		/// Takes the item out; false if it is not in here, or, unless forced, the container is closed.
+		/// </summary>
 		public virtual bool RemoveItem(InventoryItem item, bool force)
 		{
 			if (item == null || item != Item)
@@ -91,7 +95,9 @@ namespace AdventureLib
 			return true;
 		}
 
-		/// <summary>The item is in the scene while the container is open and in the scene.</summary>
+		/// <summary>
+		/// The item is in the scene while the container is open and in the scene.
+		/// </summary>
 		internal void SyncItem()
 		{
 			if (Item == null)
@@ -124,7 +130,9 @@ namespace AdventureLib
 		public bool Locked { get; set; }
 		public string LockedText { get; set; }
 
-		/// <summary>The animation sequence played when it opens.</summary>
+		/// <summary>
+		/// The animation sequence played when it opens.
+		/// </summary>
 		public string OpenAnimationSequence { get; set; }
 
 		internal override string DefaultActionString

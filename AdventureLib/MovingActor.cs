@@ -7,7 +7,9 @@ namespace AdventureLib
 	{
 		Normal,
 
-		/// <summary>The actor goes through side doors on its way (other actors stop at them).</summary>
+		/// <summary>
+		/// The actor goes through side doors on its way (other actors stop at them).
+		/// </summary>
 		OpenDoors
 	}
 
@@ -42,7 +44,9 @@ namespace AdventureLib
 		public PixSprite Sprite { get; internal set; }
 		public EActorBehavior Behavior { get; set; }
 
-		/// <summary>Limits of its walking set by a door, a ladder or a script; they narrow the room's limits.</summary>
+		/// <summary>
+		/// Limits of its walking set by a door, a ladder or a script; they narrow the room's limits.
+		/// </summary>
 		public float ForceStartMoveX { get; set; }
 		public float ForceEndMoveX { get; set; }
 
@@ -51,16 +55,22 @@ namespace AdventureLib
 			get { return Room == null ? ForceStartMoveX : Math.Max(Room.StartMoveX, ForceStartMoveX); }
 		}
 
-		/// <summary>The right limit of its bounding box.</summary>
+		/// <summary>
+		/// The right limit of its bounding box.
+		/// </summary>
 		public float EndMoveX
 		{
 			get { return Room == null ? ForceEndMoveX : Math.Min(Room.EndMoveX, ForceEndMoveX); }
 		}
 
-		/// <summary>Follows the object it finds into other rooms, and keeps following it.</summary>
+		/// <summary>
+		/// Follows the object it finds into other rooms, and keeps following it.
+		/// </summary>
 		public bool ForceFollow { get; set; }
 
-		/// <summary>Walks past its limits and room edges.</summary>
+		/// <summary>
+		/// Walks past its limits and room edges.
+		/// </summary>
 		public bool IgnoreBounds { get; set; }
 
 		internal RoomObject FindTarget
@@ -78,13 +88,17 @@ namespace AdventureLib
 			get { return 30 * PixGame.PixelScale; }
 		}
 
-		/// <summary>How fast it gets to its walking speed, in pixels per second squared.</summary>
+		/// <summary>
+		/// How fast it gets to its walking speed, in pixels per second squared.
+		/// </summary>
 		internal virtual float Acceleration
 		{
 			get { return float.MaxValue; }
 		}
 
-		/// <summary>-1 or 1 while someone steers the actor left or right, else 0.</summary>
+		/// <summary>
+		/// -1 or 1 while someone steers the actor left or right, else 0.
+		/// </summary>
 		internal virtual float InputDirection()
 		{
 			return 0;
@@ -123,7 +137,9 @@ namespace AdventureLib
 			walkVelocity = 0;
 		}
 
-		/// <summary>Shows the other frame of its "Stand" sequence.</summary>
+		/// <summary>
+		/// Shows the other frame of its "Stand" sequence.
+		/// </summary>
 		public void SwitchPose()
 		{
 			pose = 1 - pose;
@@ -237,7 +253,9 @@ namespace AdventureLib
 			return Room != null && room.Zone == Room.Zone && Math.Abs(room.StartY - Room.StartY) < 1;
 		}
 
-		/// <summary>Puts the actor next to the target, in the target's room, standing where the target stands.</summary>
+		/// <summary>
+		/// Puts the actor next to the target, in the target's room, standing where the target stands.
+		/// </summary>
 		void AppearBeside(RoomObject target)
 		{
 			MoveToRoom(target.Room);
@@ -250,7 +268,9 @@ namespace AdventureLib
 			walkVelocity = 0;
 		}
 
-		/// <summary>Moves the actor into the room when the one it follows went there.</summary>
+		/// <summary>
+		/// Moves the actor into the room when the one it follows went there.
+		/// </summary>
 		internal void FollowInto(Room room)
 		{
 			if (SameRow(room))
@@ -345,7 +365,9 @@ namespace AdventureLib
 			return 2;
 		}
 
-		/// <summary>Walking past an edge of its room into the room next to it puts the actor in that room.</summary>
+		/// <summary>
+		/// Walking past an edge of its room into the room next to it puts the actor in that room.
+		/// </summary>
 		void FollowRoomEdges()
 		{
 			Room next = null;
@@ -357,7 +379,9 @@ namespace AdventureLib
 				MoveToRoom(next);
 		}
 
-		/// <summary>Plays the walk sequence of the direction and shows its next frame every few pixels walked.</summary>
+		/// <summary>
+		/// Plays the walk sequence of the direction and shows its next frame every few pixels walked.
+		/// </summary>
 		void Animate(float direction, float distance)
 		{
 			if (Animation == null || direction == 0)

@@ -10,7 +10,9 @@ namespace AdventureLib
 	/// </summary>
 	public class MovingRoomObject : RoomObject
 	{
-		/// <summary>Share of DX lost per second by AddForces.</summary>
+		/// <summary>
+		/// Share of DX lost per second by AddForces.
+		/// </summary>
 		protected float xFriction;
 
 		public MovingRoomObject()
@@ -25,7 +27,9 @@ namespace AdventureLib
 			get { return Gravity != 0 && Room != null; }
 		}
 
-		/// <summary>The line the object falls onto.</summary>
+		/// <summary>
+		/// The line the object falls onto.
+		/// </summary>
 		internal virtual float FloorY
 		{
 			get { return Room.FloorMid; }
@@ -49,12 +53,16 @@ namespace AdventureLib
 			}
 		}
 
-		/// <summary>Called when a fall ends on the floor.</summary>
+		/// <summary>
+		/// Called when a fall ends on the floor.
+		/// </summary>
 		internal virtual void Landed()
 		{
 		}
 
-		/// <summary>Slows the horizontal motion by xFriction per second, scaled by factor.</summary>
+		/// <summary>
+		/// Slows the horizontal motion by xFriction per second, scaled by factor.
+		/// </summary>
 		public void AddForces(GameTime gameTime, float factor)
 		{
 			float seconds = (float)gameTime.ElapsedGameTime.TotalSeconds;
@@ -67,14 +75,18 @@ namespace AdventureLib
 			DY += momentum.Y;
 		}
 
-		/// <summary>Called after the object was moved by hand: it stops, and falls from there if above its floor.</summary>
+		/// <summary>
+		/// Called after the object was moved by hand: it stops, and falls from there if above its floor.
+		/// </summary>
 		public void AfterMove()
 		{
 			DX = 0;
 			DY = 0;
 		}
 
-		/// <summary>Called when the object is put into a room: it starts at rest.</summary>
+		/// <summary>
+		/// Called when the object is put into a room: it starts at rest.
+		/// </summary>
 		public virtual void Initialize()
 		{
 			DX = 0;
@@ -124,13 +136,17 @@ namespace AdventureLib
 			state.TextWasSaid(this, text);
 		}
 
-		/// <summary>The flag's meaning is not known from the game's one use; the text is said as by the other form.</summary>
+		/// <summary>
+		/// The flag's meaning is not known from the game's one use; the text is said as by the other form.
+		/// </summary>
 		public void SayText(string text, float seconds, bool flag, Action onFinished)
 		{
 			SayText(text, seconds, onFinished);
 		}
 
-		/// <summary>Counts the text's time down (run by AdventureGameState, also for speakers out of the scene).</summary>
+		/// <summary>
+		/// Counts the text's time down (run by AdventureGameState, also for speakers out of the scene).
+		/// </summary>
 		internal void UpdateSpeech(float secondsElapsed)
 		{
 			speechSeconds -= secondsElapsed;
@@ -150,7 +166,9 @@ namespace AdventureLib
 				finished();
 		}
 
-		/// <summary>Above the speaker, centred, kept on the screen.</summary>
+		/// <summary>
+		/// Above the speaker, centred, kept on the screen.
+		/// </summary>
 		void PlaceSpeech()
 		{
 			PixScene scene = PixGame.Instance.Scene;
@@ -160,7 +178,9 @@ namespace AdventureLib
 			speech.Y = Y - speechHeight - 2 * PixGame.PixelScale;
 		}
 
-		/// <summary>The text being said, drawn only in its speaker's zone.</summary>
+		/// <summary>
+		/// The text being said, drawn only in its speaker's zone.
+		/// </summary>
 		class Speech : PixText
 		{
 			readonly RoomObject speaker;

@@ -44,7 +44,9 @@ namespace AdventureLib
 			get { return 48 * PixGame.PixelScale; }
 		}
 
-		/// <summary>The key the room was added under (AdventureGameState.AddRoom).</summary>
+		/// <summary>
+		/// The key the room was added under (AdventureGameState.AddRoom).
+		/// </summary>
 		public string Name { get; internal set; }
 
 		public string Zone { get; }
@@ -71,7 +73,9 @@ namespace AdventureLib
 			get { return Floor - 4 * PixGame.PixelScale + FloorFrontOffset; }
 		}
 
-		/// <summary>The line people walk on.</summary>
+		/// <summary>
+		/// The line people walk on.
+		/// </summary>
 		public float FloorMid
 		{
 			get { return Floor - 8 * PixGame.PixelScale + FloorMidOffset; }
@@ -84,13 +88,17 @@ namespace AdventureLib
 
 		public float CameraYOffset { get; set; }
 
-		/// <summary>Walking limits of the room (the right one for an actor's right side).</summary>
+		/// <summary>
+		/// Walking limits of the room (the right one for an actor's right side).
+		/// </summary>
 		public float StartMoveX { get; set; }
 		public float EndMoveX { get; set; }
 
 		public List<Door> Doors { get; }
 
-		/// <summary>The side door on the room's left edge.</summary>
+		/// <summary>
+		/// The side door on the room's left edge.
+		/// </summary>
 		public Door LeftDoor
 		{
 			get { return leftSideDoor; }
@@ -98,16 +106,17 @@ namespace AdventureLib
 
 		public List<RoomObject> RoomObjects { get; }
 
-		/// <summary>How many times the room was entered.</summary>
-		public int NumVisits { get; private set; }
-
-		/// <summary>The colour that tints the room's lit objects.</summary>
+		/// <summary>
+		/// The colour that tints the room's lit objects.
+		/// </summary>
 		public virtual PixColor LightColor
 		{
 			get { return PixColor.White; }
 		}
 
-		/// <summary>The colour behind everything while this is the current room.</summary>
+		/// <summary>
+		/// The colour behind everything while this is the current room.
+		/// </summary>
 		public virtual PixColor BackgroundColor
 		{
 			get { return PixColor.Black; }
@@ -123,7 +132,9 @@ namespace AdventureLib
 			get { return rightExit; }
 		}
 
-		/// <summary>True if one can go on past the left edge at floor line y (by default: the room has a left exit).</summary>
+		/// <summary>
+		/// True if one can go on past the left edge at floor line y (by default: the room has a left exit).
+		/// </summary>
 		public virtual bool HasObjectLeft(float y)
 		{
 			return HasLeftExit;
@@ -144,7 +155,9 @@ namespace AdventureLib
 			rightExit = true;
 		}
 
-		/// <summary>The room of the same zone whose right edge is this room's left edge, at the same height.</summary>
+		/// <summary>
+		/// The room of the same zone whose right edge is this room's left edge, at the same height.
+		/// </summary>
 		public Room GetRoomToLeft()
 		{
 			foreach (Room room in AdventureGameState.Instance.Rooms)
@@ -165,20 +178,26 @@ namespace AdventureLib
 			return null;
 		}
 
-		/// <summary>Adds the object where it is (X, Y absolute).</summary>
+		/// <summary>
+		/// Adds the object where it is (X, Y absolute).
+		/// </summary>
 		public void AddObject(RoomObject roomObject)
 		{
 			AddObject(roomObject, started);
 		}
 
-		/// <summary>Adds the object where it is, standing on floor line y.</summary>
+		/// <summary>
+		/// Adds the object where it is, standing on floor line y.
+		/// </summary>
 		public void AddObject(RoomObject roomObject, float y)
 		{
 			roomObject.Y = y - roomObject.Height;
 			AddObject(roomObject, started);
 		}
 
-		/// <summary>Adds the object at x from the room's left edge, standing on floor line y.</summary>
+		/// <summary>
+		/// Adds the object at x from the room's left edge, standing on floor line y.
+		/// </summary>
 		public void AddObject(RoomObject roomObject, float x, float y)
 		{
 			roomObject.X = StartX + x;
@@ -186,7 +205,9 @@ namespace AdventureLib
 			AddObject(roomObject, started);
 		}
 
-		/// <summary>Adds the object to the room (a door also to Doors) and, if addToScene, to the scene.</summary>
+		/// <summary>
+		/// Adds the object to the room (a door also to Doors) and, if addToScene, to the scene.
+		/// </summary>
 		public virtual void AddObject(RoomObject roomObject, bool addToScene)
 		{
 			roomObject.Room = this;
@@ -215,7 +236,9 @@ namespace AdventureLib
 				Show(roomObject);
 		}
 
-		/// <summary>Takes the object out of the room and the scene.</summary>
+		/// <summary>
+		/// Takes the object out of the room and the scene.
+		/// </summary>
 		public void RemoveObject(RoomObject roomObject)
 		{
 			RoomObjects.Remove(roomObject);
@@ -230,11 +253,12 @@ namespace AdventureLib
 			container.AddItem(item, true);
 		}
 
-		/// <summary>The room becomes the current one: its objects and doors go into the scene; a visit is counted.</summary>
+		/// <summary>
+		/// The room becomes the current one: its objects and doors go into the scene.
+		/// </summary>
 		public virtual void Start()
 		{
 			started = true;
-			NumVisits++;
 			foreach (RoomObject roomObject in RoomObjects.ToArray())
 				Show(roomObject);
 			foreach (Door door in Doors.ToArray())
@@ -257,7 +281,9 @@ namespace AdventureLib
 		{
 		}
 
-		/// <summary>Draws the backdrop, tinted by the light colour, behind everything.</summary>
+		/// <summary>
+		/// Draws the backdrop, tinted by the light colour, behind everything.
+		/// </summary>
 		public virtual void Draw()
 		{
 			if (backdrop == null)

@@ -23,14 +23,18 @@ namespace AdventureLib
 		public Room Room { get; set; }
 		public string Name { get; set; }
 
-		/// <summary>What the player says when looking at this object.</summary>
+		/// <summary>
+		/// What the player says when looking at this object.
+		/// </summary>
 		public virtual string LookAtString
 		{
 			get { return lookAtString; }
 			set { lookAtString = value; }
 		}
 
-		/// <summary>The label of the Interact input at this object; null: nothing to do here.</summary>
+		/// <summary>
+		/// The label of the Interact input at this object; null: nothing to do here.
+		/// </summary>
 		public virtual string ActionString
 		{
 			get { return actionString ?? DefaultActionString; }
@@ -39,7 +43,7 @@ namespace AdventureLib
 
 		internal virtual string DefaultActionString
 		{
-			get { return Name == null ? null : "Look at " + Name; }
+			get { return Name == null || string.IsNullOrEmpty(LookAtString) ? null : "Look at " + Name; }
 		}
 
 		/// <summary>
@@ -62,10 +66,14 @@ namespace AdventureLib
 
 		public float VolumeDecayFactor { get; set; }
 
-		/// <summary>Among the objects in the player's reach, those with a higher priority come first.</summary>
+		/// <summary>
+		/// Among the objects in the player's reach, those with a higher priority come first.
+		/// </summary>
 		public float CollisionPriority { get; set; }
 
-		/// <summary>True if the room's light colour tints this object.</summary>
+		/// <summary>
+		/// True if the room's light colour tints this object.
+		/// </summary>
 		public bool IsLit { get; set; }
 
 		public void InitializeFromSimpleImage(string imageName)
@@ -78,12 +86,16 @@ namespace AdventureLib
 			PixGame.Instance.PlaySound(soundName, Volume);
 		}
 
-		/// <summary>Called when the object is added to a room.</summary>
+		/// <summary>
+		/// Called when the object is added to a room.
+		/// </summary>
 		public virtual void AddedToRoom()
 		{
 		}
 
-		/// <summary>Someone (usually the player) interacts with this object: by default they say its LookAtString.</summary>
+		/// <summary>
+		/// Someone (usually the player) interacts with this object: by default they say its LookAtString.
+		/// </summary>
 		public virtual void Interact(RoomObject entity)
 		{
 			string text = LookAtString;
@@ -99,7 +111,9 @@ namespace AdventureLib
 			return false;
 		}
 
-		/// <summary>The label of the Item input when the item can be used on this object.</summary>
+		/// <summary>
+		/// The label of the Item input when the item can be used on this object.
+		/// </summary>
 		public virtual string GetItemInteractText(InventoryItem item)
 		{
 			return null;
@@ -124,7 +138,9 @@ namespace AdventureLib
 			Color = color;
 		}
 
-		/// <summary>Zones have their own coordinates: objects of another zone than the current room's are not drawn.</summary>
+		/// <summary>
+		/// Zones have their own coordinates: objects of another zone than the current room's are not drawn.
+		/// </summary>
 		internal bool InOtherZone
 		{
 			get
@@ -134,7 +150,9 @@ namespace AdventureLib
 			}
 		}
 
-		/// <summary>Puts the object into another room, moving it to that room's list if it was in its old room's list.</summary>
+		/// <summary>
+		/// Puts the object into another room, moving it to that room's list if it was in its old room's list.
+		/// </summary>
 		internal void MoveToRoom(Room room)
 		{
 			if (Room == room)

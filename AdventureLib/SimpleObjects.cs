@@ -4,7 +4,9 @@ using PixelEngine;
 
 namespace AdventureLib
 {
-	/// <summary>An object the player can interact with (look at it, or whatever a subclass does).</summary>
+	/// <summary>
+	/// An object the player can interact with (look at it, or whatever a subclass does).
+	/// </summary>
 	public class InteractableEntity : RoomObject
 	{
 		public InteractableEntity()
@@ -17,7 +19,9 @@ namespace AdventureLib
 		}
 	}
 
-	/// <summary>A plain picture in a room.</summary>
+	/// <summary>
+	/// A plain picture in a room.
+	/// </summary>
 	public class SimpleObject : RoomObject
 	{
 		public SimpleObject(string imageName)

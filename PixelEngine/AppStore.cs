@@ -12,7 +12,9 @@ namespace PixelEngine
 		PS4
 	}
 
-	/// <summary>The store the game was built for, its ids, and where achievements go (null: nowhere).</summary>
+	/// <summary>
+	/// The store the game was built for, its ids, and where achievements go (null: nowhere).
+	/// </summary>
 	public static class AppStore
 	{
 		public static EAppStore StoreType { get; set; }
@@ -26,15 +28,21 @@ namespace PixelEngine
 		void AwardAchievement(string achievementName);
 	}
 
-	/// <summary>Achievements through Unity's Social API (whichever platform Social.Active is).</summary>
+	/// <summary>
+	/// Achievements through Unity's Social API (whichever platform Social.Active is).
+	/// </summary>
 	public class UnitySocial : IAchievementInterface
 	{
-		/// <summary>Nothing to prepare: the platform behind Social.Active signs the player in itself.</summary>
+		/// <summary>
+		/// Nothing to prepare: the platform behind Social.Active signs the player in itself.
+		/// </summary>
 		public void Initialize()
 		{
 		}
 
-		/// <summary>Reports the achievement as 100 % done.</summary>
+		/// <summary>
+		/// Reports the achievement as 100 % done.
+		/// </summary>
 		public void AwardAchievement(string achievementName)
 		{
 			UnityEngine.Social.ReportProgress(achievementName, 100.0, success => { });

@@ -90,7 +90,9 @@ namespace PixelEngine
 			}
 		}
 
-		/// <summary>The number of text lines in the first count entries (an entry may hold line breaks).</summary>
+		/// <summary>
+		/// The number of text lines in the first count entries (an entry may hold line breaks).
+		/// </summary>
 		int LineCount(int count)
 		{
 			int lines = 0;
@@ -99,7 +101,9 @@ namespace PixelEngine
 			return lines;
 		}
 
-		/// <summary>Screen y of a text line.</summary>
+		/// <summary>
+		/// Screen y of a text line.
+		/// </summary>
 		float LineY(int line)
 		{
 			return PixGame.Instance.ScreenHeight - scrolled + line * LineHeight;

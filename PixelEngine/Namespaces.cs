@@ -9,7 +9,9 @@ namespace PixelEngine.Extensions
 
 namespace PixelEngine.Collision
 {
-	/// <summary>Marks an object that can land on things.</summary>
+	/// <summary>
+	/// Marks an object that can land on things.
+	/// </summary>
 	public interface ILandable
 	{
 	}

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 
 namespace PixelEngine
 {
-	/// <summary>Hands out released objects again before making new ones; keeps at most capacity released objects.</summary>
+	/// <summary>
+	/// Hands out released objects again before making new ones; keeps at most capacity released objects.
+	/// </summary>
 	public class ObjectPool<T> where T : new()
 	{
 		readonly int capacity;

@@ -20,7 +20,9 @@ namespace PixelEngine
 		{
 		}
 
-		/// <summary>Square frames as tall as the image (one frame if the image is narrower than that).</summary>
+		/// <summary>
+		/// Square frames as tall as the image (one frame if the image is narrower than that).
+		/// </summary>
 		public PixAnimation(PixImage image)
 			: this(image, image.SpriteWidth, image.SpriteHeight)
 		{
@@ -36,7 +38,9 @@ namespace PixelEngine
 		public PixImage SpriteSheetImage { get; set; }
 		public PixAnimationSequence CurrentSequence { get; private set; }
 
-		/// <summary>Index into CurrentSequence.Frames.</summary>
+		/// <summary>
+		/// Index into CurrentSequence.Frames.
+		/// </summary>
 		public int CurrentFrame { get; private set; }
 
 		/// <summary>
@@ -47,14 +51,18 @@ namespace PixelEngine
 			Add(new PixAnimationSequence(name, frames, framesPerSecond, loop, frameCallback, false));
 		}
 
-		/// <summary>Adds a copy of another sequence that is drawn flipped left to right.</summary>
+		/// <summary>
+		/// Adds a copy of another sequence that is drawn flipped left to right.
+		/// </summary>
 		public void AddMirroredSequence(string name, string sourceSequenceName)
 		{
 			PixAnimationSequence source = sequences[sourceSequenceName];
 			Add(new PixAnimationSequence(name, source.Frames, source.FramesPerSecond, source.Loop, source.FrameCallback, !source.Mirrored));
 		}
 
-		/// <summary>Plays a sequence from its first frame; the sequence already playing goes on undisturbed.</summary>
+		/// <summary>
+		/// Plays a sequence from its first frame; the sequence already playing goes on undisturbed.
+		/// </summary>
 		public void PlaySequence(string name)
 		{
 			PlaySequence(name, 0, false);
@@ -77,7 +85,9 @@ namespace PixelEngine
 				CurrentFrame = PixGameBase.Random.Next(CurrentSequence.Frames.Length);
 		}
 
-		/// <summary>The rectangle of the first frame of the named sequence.</summary>
+		/// <summary>
+		/// The rectangle of the first frame of the named sequence.
+		/// </summary>
 		public Rectangle GetFrameRectangle(string sequenceName)
 		{
 			return GetFrameRectangle(SpriteSheetImage, frameWidth, frameHeight, sequences[sequenceName].Frames[0]);
@@ -119,7 +129,9 @@ namespace PixelEngine
 			}
 		}
 
-		/// <summary>The sheet rectangle of the frame being shown.</summary>
+		/// <summary>
+		/// The sheet rectangle of the frame being shown.
+		/// </summary>
 		internal Rectangle CurrentFrameRectangle
 		{
 			get

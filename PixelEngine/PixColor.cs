@@ -43,13 +43,17 @@ namespace PixelEngine
 		public static PixColor Orange { get { return new PixColor(255, 165, 0); } }
 		public static PixColor Transparent { get { return new PixColor(0, 0, 0, 0); } }
 
-		/// <summary>Tints one colour by another, part by part.</summary>
+		/// <summary>
+		/// Tints one colour by another, part by part.
+		/// </summary>
 		public static PixColor operator *(PixColor a, PixColor b)
 		{
 			return new PixColor(a.R * b.R / 255, a.G * b.G / 255, a.B * b.B / 255, a.A * b.A / 255);
 		}
 
-		/// <summary>Scales every part, alpha included.</summary>
+		/// <summary>
+		/// Scales every part, alpha included.
+		/// </summary>
 		public static PixColor operator *(PixColor a, float scale)
 		{
 			return new PixColor((int)Math.Round(a.R * scale), (int)Math.Round(a.G * scale), (int)Math.Round(a.B * scale), (int)Math.Round(a.A * scale));

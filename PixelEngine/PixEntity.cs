@@ -34,10 +34,18 @@ namespace PixelEngine
 		public Rectangle SrcRectangle { get; set; }
 		public PixScene Scene { get; internal set; }
 
+		/// <summary>
+		/// The animation drawn instead of Image; setting one also makes its sprite sheet the Image.
+		/// </summary>
 		public virtual PixAnimation Animation
 		{
 			get { return animation; }
-			set { animation = value; }
+			set
+			{
+				animation = value;
+				if (value != null)
+					Image = value.SpriteSheetImage;
+			}
 		}
 
 		public float Width
@@ -85,7 +93,9 @@ namespace PixelEngine
 			get { return new Rectangle((int)X, (int)Y, (int)Width, (int)Height); }
 		}
 
-		/// <summary>Fixes the size instead of taking it from the image.</summary>
+		/// <summary>
+		/// Fixes the size instead of taking it from the image.
+		/// </summary>
 		protected void SetSize(float width, float height)
 		{
 			this.width = width;
@@ -93,7 +103,9 @@ namespace PixelEngine
 			hasSize = true;
 		}
 
-		/// <summary>Moves by DX, DY per second, advances the animation, then runs Update(GameTime).</summary>
+		/// <summary>
+		/// Moves by DX, DY per second, advances the animation, then runs Update(GameTime).
+		/// </summary>
 		public virtual void Update(float secondsElapsed)
 		{
 			X += DX * secondsElapsed;
@@ -109,7 +121,9 @@ namespace PixelEngine
 		{
 		}
 
-		/// <summary>Draws the animation frame, or the Image (the SrcRectangle part of it if one is set).</summary>
+		/// <summary>
+		/// Draws the animation frame, or the Image (the SrcRectangle part of it if one is set).
+		/// </summary>
 		public virtual void Draw()
 		{
 			if (Scene == null)

@@ -59,15 +59,11 @@ namespace PixelEngine
 			{
 				if (singleWhitePixelImage == null)
 				{
-					singleWhitePixelImage = new PixImage("SingleWhitePixel", new UnityEngine.Texture2D(1, 1) { name = "SingleWhitePixel" });
+					singleWhitePixelImage = new PixImage(new UnityEngine.Texture2D(1, 1) { name = "SingleWhitePixel" });
 					singleWhitePixelImage.SetData(new[] { PixColor.White });
 				}
 				return singleWhitePixelImage;
 			}
-		}
-
-		public virtual void Start()
-		{
 		}
 
 		public void AddGameState(string name, PixGameState state)
@@ -75,7 +71,9 @@ namespace PixelEngine
 			gameStates[name] = state;
 		}
 
-		/// <summary>The switch happens at the start of the next Update.</summary>
+		/// <summary>
+		/// The switch happens at the start of the next Update.
+		/// </summary>
 		public void SetGameState(string name)
 		{
 			nextGameState = gameStates[name];
@@ -124,7 +122,9 @@ namespace PixelEngine
 			UserInterface.Draw();
 		}
 
-		/// <summary>The image of that name from Unity's resources, loaded once.</summary>
+		/// <summary>
+		/// The image of that name from Unity's resources, loaded once.
+		/// </summary>
 		public PixImage GetImage(string name)
 		{
 			PixImage image;

@@ -1,6 +1,8 @@
 namespace PixelEngine
 {
-	/// <summary>One state of the game (e.g. playing); PixGame runs the current one.</summary>
+	/// <summary>
+	/// One state of the game (e.g. playing); PixGame runs the current one.
+	/// </summary>
 	public class PixGameState
 	{
 		public virtual void Start()

@@ -8,19 +8,19 @@ namespace PixelEngine
 	/// </summary>
 	public class PixImage
 	{
-		internal PixImage(string name, UnityEngine.Texture2D texture)
+		internal PixImage(UnityEngine.Texture2D texture)
 		{
-			Name = name;
 			Texture = texture;
 		}
 
-		public string Name { get; }
 		public UnityEngine.Texture2D Texture { get; }
 
 		public int Width { get { return Texture.width; } }
 		public int Height { get { return Texture.height; } }
 
-		/// <summary>Frame size of an image used as a sprite sheet: square frames as tall as the image.</summary>
+		/// <summary>
+		/// Frame size of an image used as a sprite sheet: square frames as tall as the image.
+		/// </summary>
 		public int SpriteWidth { get { return Math.Min(Width, Height); } }
 		public int SpriteHeight { get { return Height; } }
 
@@ -64,12 +64,14 @@ namespace PixelEngine
 
 		public static PixImage FromColorData(PixColor[] data, int width, int height)
 		{
-			PixImage image = new PixImage("ColorData", new UnityEngine.Texture2D(width, height) { name = "ColorData" });
+			PixImage image = new PixImage(new UnityEngine.Texture2D(width, height) { name = "ColorData" });
 			image.SetData(data);
 			return image;
 		}
 
-		/// <summary>The art at screen size: each texture pixel becomes a scale x scale block.</summary>
+		/// <summary>
+		/// The art at screen size: each texture pixel becomes a scale x scale block.
+		/// </summary>
 		internal static PixImage Scaled(string name, UnityEngine.Texture2D art, int scale)
 		{
 			UnityEngine.Color32[] source = art.GetPixels32();
@@ -79,7 +81,7 @@ namespace PixelEngine
 				pixels[i] = source[(i % texture.width) / scale + (i / texture.width) / scale * art.width];
 			texture.SetPixels32(pixels);
 			texture.Apply();
-			return new PixImage(name, texture);
+			return new PixImage(texture);
 		}
 	}
 }

@@ -17,7 +17,9 @@ namespace PixelEngine
 		bool hadInitialInput;
 		bool initialInput;
 
-		/// <summary>This frame's taps; ClearPressed empties it.</summary>
+		/// <summary>
+		/// This frame's taps; ClearPressed empties it.
+		/// </summary>
 		public IList<PixGesture> Gestures { get { return gestures; } }
 
 		public void AddMapping(string name, params UnityEngine.KeyCode[] keys)
@@ -27,31 +29,41 @@ namespace PixelEngine
 			mappings[name].AddRange(keys);
 		}
 
-		/// <summary>The alias answers exactly like the mapping it names.</summary>
+		/// <summary>
+		/// The alias answers exactly like the mapping it names.
+		/// </summary>
 		public void AddMappingAlias(string alias, string existingMapping)
 		{
 			aliases[alias] = existingMapping;
 		}
 
-		/// <summary>True while a key of the mapping is held.</summary>
+		/// <summary>
+		/// True while a key of the mapping is held.
+		/// </summary>
 		public bool IsDown(string name)
 		{
 			return down.Contains(Resolve(name));
 		}
 
-		/// <summary>True if a key of the mapping went down this frame and ClearPressed was not called since.</summary>
+		/// <summary>
+		/// True if a key of the mapping went down this frame and ClearPressed was not called since.
+		/// </summary>
 		public bool WasClicked(string buttonName)
 		{
 			return clicked.Contains(Resolve(buttonName));
 		}
 
-		/// <summary>True in the first frame in which any key or click went down (once per run).</summary>
-		/// <summary>A touch button stands for its named input: it counts as clicked in this frame.</summary>
+		/// <summary>
+		/// A touch button stands for its named input: it counts as clicked in this frame.
+		/// </summary>
 		public void Click(string buttonName)
 		{
 			clicked.Add(Resolve(buttonName));
 		}
 
+		/// <summary>
+		/// True in the first frame in which any key or click went down (once per run).
+		/// </summary>
 		public bool GetInitialInput()
 		{
 			return initialInput;
@@ -63,7 +75,9 @@ namespace PixelEngine
 			gestures.Clear();
 		}
 
-		/// <summary>Keyboard and touch are the primary input here, not a game controller.</summary>
+		/// <summary>
+		/// Keyboard and touch are the primary input here, not a game controller.
+		/// </summary>
 		public bool UseControllerAsPrimaryInput()
 		{
 			return false;
@@ -124,7 +138,9 @@ namespace PixelEngine
 
 		public EPixGestureType GestureType { get; }
 
-		/// <summary>Screen position.</summary>
+		/// <summary>
+		/// Screen position.
+		/// </summary>
 		public Vector2 Position { get; }
 	}
 }

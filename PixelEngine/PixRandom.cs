@@ -6,13 +6,17 @@ namespace PixelEngine
 	{
 		readonly Random random = new Random();
 
-		/// <summary>A float in [0, 1).</summary>
+		/// <summary>
+		/// A float in [0, 1).
+		/// </summary>
 		public float Next()
 		{
 			return random.NextSingle();
 		}
 
-		/// <summary>An int from 0 to maxValue - 1.</summary>
+		/// <summary>
+		/// An int from 0 to maxValue - 1.
+		/// </summary>
 		public int Next(int maxValue)
 		{
 			return random.Next(maxValue);

@@ -22,7 +22,9 @@ namespace PixelEngine
 			get { return Path.Combine(UnityEngine.Application.persistentDataPath, FileName); }
 		}
 
-		/// <summary>Replaces the values in memory by those in the file (none if there is no file).</summary>
+		/// <summary>
+		/// Replaces the values in memory by those in the file (none if there is no file).
+		/// </summary>
 		public static void Load()
 		{
 			values.Clear();
@@ -67,7 +69,9 @@ namespace PixelEngine
 			values.Remove(key);
 		}
 
-		/// <summary>The bool stored under the key; false if there is none.</summary>
+		/// <summary>
+		/// The bool stored under the key; false if there is none.
+		/// </summary>
 		public static bool GetBool(string key)
 		{
 			bool value = false;
@@ -90,7 +94,9 @@ namespace PixelEngine
 			values[key] = value ?? "";
 		}
 
-		/// <summary>If a bool is stored under the key, sets value to it and returns true.</summary>
+		/// <summary>
+		/// If a bool is stored under the key, sets value to it and returns true.
+		/// </summary>
 		public static bool TryGetBool(string key, ref bool value)
 		{
 			return TryGet(key, ref value);

@@ -16,10 +16,14 @@ namespace PixelEngine
 		public float CameraX { get; set; }
 		public float CameraY { get; set; }
 
-		/// <summary>Camera speed in pixels per second along x.</summary>
+		/// <summary>
+		/// Camera speed in pixels per second along x.
+		/// </summary>
 		public float CameraDX { get; set; }
 
-		/// <summary>Adds the entity (once) and calls its AddedToGame. The flag is accepted for callers that pass it.</summary>
+		/// <summary>
+		/// Adds the entity (once) and calls its AddedToGame. The flag is accepted for callers that pass it.
+		/// </summary>
 		public void AddObject(PixEntity entity, bool flag = false)
 		{
 			if (Objects.Contains(entity))
@@ -49,7 +53,9 @@ namespace PixelEngine
 			return Objects.Contains(entity);
 		}
 
-		/// <summary>Removes every object and puts the camera back at 0, still.</summary>
+		/// <summary>
+		/// Removes every object and puts the camera back at 0, still.
+		/// </summary>
 		public void Clear()
 		{
 			RemoveAllObjectsExcept(null);
@@ -88,7 +94,9 @@ namespace PixelEngine
 			}
 		}
 
-		/// <summary>Draws the source part (texture pixels) of the image at its own size.</summary>
+		/// <summary>
+		/// Draws the source part (texture pixels) of the image at its own size.
+		/// </summary>
 		public void DrawImage(PixImage image, float x, float y, float depth, ref Rectangle sourceRectangle)
 		{
 			DrawImage(image, x, y, depth, ref sourceRectangle, PixColor.White);
@@ -100,7 +108,9 @@ namespace PixelEngine
 			DrawTexture(image, x, y, r.X, r.Y, r.Width, r.Height, color, 1, false);
 		}
 
-		/// <summary>Draws the whole image at the given scale (screen pixels per texture pixel).</summary>
+		/// <summary>
+		/// Draws the whole image at the given scale (screen pixels per texture pixel).
+		/// </summary>
 		public void DrawImage(PixImage image, float x, float y, float depth, PixColor color, float scale)
 		{
 			DrawTexture(image, x, y, 0, 0, image.Width, image.Height, color, scale, false);

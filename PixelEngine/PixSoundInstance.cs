@@ -1,6 +1,8 @@
 namespace PixelEngine
 {
-	/// <summary>A sound that was started and can be stopped or made louder or quieter while it plays.</summary>
+	/// <summary>
+	/// A sound that was started and can be stopped or made louder or quieter while it plays.
+	/// </summary>
 	public class PixSoundInstance
 	{
 		readonly UnityEngine.AudioSource source;

@@ -9,7 +9,9 @@ namespace PixelEngine
 			return from + (to - from) * amount;
 		}
 
-		/// <summary>The remainder, always between 0 and modulus - 1 (also for negative values).</summary>
+		/// <summary>
+		/// The remainder, always between 0 and modulus - 1 (also for negative values).
+		/// </summary>
 		public static int Mod(int value, int modulus)
 		{
 			return ((value % modulus) + modulus) % modulus;

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 
 namespace PixelEngine
 {
-	/// <summary>Particle types registered by name.</summary>
+	/// <summary>
+	/// Particle types registered by name.
+	/// </summary>
 	public static class PixelParticleSystem
 	{
 		static readonly Dictionary<string, SimplePhysicsParticle> particleTypes = new Dictionary<string, SimplePhysicsParticle>();
@@ -13,7 +15,9 @@ namespace PixelEngine
 		}
 	}
 
-	/// <summary>The description of a particle that flies, falls under gravity and bounces on BaseY.</summary>
+	/// <summary>
+	/// The description of a particle that flies, falls under gravity and bounces on BaseY.
+	/// </summary>
 	public class SimplePhysicsParticle
 	{
 		public float Duration { get; set; }

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 
 namespace PixelEngine
 {
-	/// <summary>Chooses one of its items at random, each in proportion to its weight.</summary>
+	/// <summary>
+	/// Chooses one of its items at random, each in proportion to its weight.
+	/// </summary>
 	public class RandomBucket<T>
 	{
 		readonly PixRandom random;
@@ -19,7 +21,9 @@ namespace PixelEngine
 			this.random = random;
 		}
 
-		/// <summary>Adds an item and returns this bucket. eventPass is kept with the item.</summary>
+		/// <summary>
+		/// Adds an item and returns this bucket. eventPass is kept with the item.
+		/// </summary>
 		public RandomBucket<T> Add(T item, float weight = 1f, int eventPass = 0)
 		{
 			entries.Add(new Entry { Item = item, Weight = weight, EventPass = eventPass });

@@ -25,12 +25,13 @@ namespace PixelEngine
 			actualHeight = (int)(height * screenScale);
 		}
 
-		/// <summary>Hands the trial flag to the game and starts it.</summary>
+		/// <summary>
+		/// Hands the trial flag to the game and starts it.
+		/// </summary>
 		public void StartGame(PixGame game)
 		{
 			this.game = game;
 			game.IsTrialMode = IsTrialMode;
-			game.Start();
 		}
 
 		// Unity message, once per frame.

@@ -19,7 +19,6 @@ namespace PixelEngine
 		}
 		public bool NeedLayoutUpdate { get; set; } = true;
 		public UIElement TopPopup { get { return popups.Count > 0 ? popups[popups.Count - 1] : null; } }
-		public int PopupCount { get { return popups.Count; } }
 
 		public void ShowPopup(UIElement popup)
 		{

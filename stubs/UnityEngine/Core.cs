@@ -18,11 +18,8 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXPlayer,
-		WindowsPlayer,
 		LinuxPlayer,
-		Android,
-		IPhonePlayer
+		Android
 	}
 
 	public static class Application
@@ -68,13 +65,12 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; set; }
-		public static float time { get; set; }
 	}
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 720;
+		public static int width { get; } = 1280;
+		public static int height { get; } = 720;
 	}
 
 	public struct Color

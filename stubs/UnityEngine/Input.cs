@@ -38,11 +38,6 @@ namespace UnityEngine
 			return held.Contains(key) && !heldBefore.Contains(key);
 		}
 
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return !held.Contains(key) && heldBefore.Contains(key);
-		}
-
 		public static bool anyKeyDown
 		{
 			get
@@ -54,11 +49,6 @@ namespace UnityEngine
 				}
 				return false;
 			}
-		}
-
-		public static bool GetMouseButton(int button)
-		{
-			return button == 0 && GetKey(KeyCode.Mouse0);
 		}
 
 		public static bool GetMouseButtonDown(int button)

@@ -25,7 +25,6 @@ namespace UnityPlayer
 		public void Frame()
 		{
 			Time.deltaTime = FrameSeconds;
-			Time.time += FrameSeconds;
 			Send("Update");
 			Input.NextFrame();
 		}

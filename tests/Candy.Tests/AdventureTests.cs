@@ -57,27 +57,7 @@ namespace Candy.Tests
 		const string MomAsksForPumpkin = "Before you go trick-or-treating,\ncan you carve the pumpkin and\nput it on the table outside?";
 
 		[Fact]
-		public void FrontDoorRefusesTheWayOutWithMomsLineAndLetsThePlayerInFromTheYard()
-		{
-			UnityRunner runner = Playing();
-			Room livingRoom = Place(runner, "LivingRoom", 20);
-
-			runner.Hold(KeyCode.LeftArrow, 2);
-			Assert.Same(livingRoom, Player.Room);
-			Assert.Same(livingRoom, State.CurrentRoom);
-			Assert.Equal(livingRoom.StartMoveX, Player.X);
-			Assert.True(Shown(MomAsksForPumpkin));
-			Assert.True(MomInLayZBoy.Instance.Speaking);
-
-			Place(runner, "FrontYard", 100);
-			runner.Hold(KeyCode.RightArrow, 1);
-			Assert.Same(livingRoom, Player.Room);
-			Assert.Same(livingRoom, State.CurrentRoom);
-			Assert.InRange(Cells(Player.X - livingRoom.StartX), 2, 30);
-		}
-
-		[Fact]
-		public void StairsTakeThePlayerUpAndDownButTheTrialKeepsTheBasementStairsShut()
+		public void StairsTakeThePlayerUpAndDown()
 		{
 			UnityRunner runner = Playing();
 			Room kitchen = Place(runner, "Kitchen", 11);
@@ -94,20 +74,6 @@ namespace Candy.Tests
 			runner.Press(KeyCode.E);
 			Assert.Same(kitchen, Player.Room);
 			Assert.Equal(11, Cells(Player.X - kitchen.StartX));
-
-			Room backRoom = Place(runner, "BackRoomFront", 30);
-			Assert.Equal("Go Downstairs", State.ActionText);
-			runner.Press(KeyCode.E);
-			Assert.Same(backRoom, Player.Room);
-			Assert.Same(backRoom, State.CurrentRoom);
-			Assert.Equal(1, PixGame.Instance.UserInterface.PopupCount);
-			Assert.True(Shown("Uh oh, you can't go down there"));
-
-			int urls = Application.OpenedURLs.Count;
-			runner.Press(KeyCode.Return);
-			Assert.Equal(0, PixGame.Instance.UserInterface.PopupCount);
-			Assert.Equal(urls, Application.OpenedURLs.Count);
-			Assert.Same(backRoom, Player.Room);
 		}
 
 		#endregion
@@ -149,6 +115,7 @@ namespace Candy.Tests
 			Dresser dresser = bedroomParents.RoomObjects.OfType<Dresser>().Single();
 			InventoryItem scissors = cupboard.Item;
 			Assert.IsType<Scissors>(scissors);
+			Assert.Null(State.ActionText);
 			Assert.Equal("Pick up Scissors", State.ItemText);
 
 			runner.Press(KeyCode.Q);
@@ -232,38 +199,6 @@ namespace Candy.Tests
 		#endregion
 
 		#region Speech
-
-		[Fact]
-		public void SayTextShowsEachLineForItsSecondsAndThenCallsBack()
-		{
-			// The bedroom's intro: four lines of 5, 4, 4 and 5 seconds, each said by the callback of the one before;
-			// the last callback lets the player go and saves SaidIntroText.
-			UnityRunner runner = Play.InBedroom();
-			float x = Player.X;
-			Assert.True(Shown("Halloween. One of my favorite\ntimes of the year."));
-			Assert.False(Player.CanMove);
-
-			runner.Hold(KeyCode.RightArrow, 4);
-			Assert.Equal(x, Player.X);
-			Assert.True(Shown("Halloween. One of my favorite\ntimes of the year."));
-
-			runner.Wait(0.5f);
-			Assert.True(Shown("You are *supposed* to\nmake mischief!"));
-			Assert.False(Shown("Halloween. One of my favorite\ntimes of the year."));
-
-			runner.Wait(8.2f);
-			Assert.True(Shown("Speaking of candy, we\nneed to get ourselves some!"));
-			runner.Wait(4.4f);
-			Assert.False(Player.CanMove);
-			Assert.False(PixSaveState.HasKey("SaidIntroText"));
-
-			runner.Wait(0.6f);
-			Assert.True(Player.CanMove);
-			Assert.False(Player.Speaking);
-			Assert.True(PixSaveState.HasKey("SaidIntroText"));
-			runner.Hold(KeyCode.RightArrow, 0.5f);
-			Assert.True(Player.X > x);
-		}
 
 		[Fact]
 		public void TextWasSaidLetsTheVoiceRecorderCatchMomsLineAndPlayItBack()

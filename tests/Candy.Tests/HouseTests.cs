@@ -69,6 +69,15 @@ namespace Candy.Tests
 		}
 
 		[Fact]
+		public void PlayInTheBedroomFadesInFromBlack()
+		{
+			UnityRunner runner = Play.InBedroom();
+			Assert.Contains(FrameRecord.Items, item => item.Name == "SingleWhitePixel" && item.X == 0 && item.Y == 0);
+			runner.Wait(0.6f);
+			Assert.DoesNotContain(FrameRecord.Items, item => item.Name == "SingleWhitePixel" && item.X == 0 && item.Y == 0);
+		}
+
+		[Fact]
 		public void MomLetsThePlayerOutOfTheFrontDoorOnlyOnceThePumpkinIsCarved()
 		{
 			UnityRunner runner = Play.InBedroom(House.SaveWith(("SaidIntroText", true)));

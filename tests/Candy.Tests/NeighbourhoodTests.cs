@@ -75,7 +75,7 @@ namespace Candy.Tests
 			List<Kid> group = InScene<Kid>();
 
 			Assert.InRange(group.Count, 2, 3);
-			Assert.Equal(group.Count, group.Select(kid => kid.Animation.SpriteSheetImage.Name).Distinct().Count());
+			Assert.Equal(group.Count, group.Select(kid => kid.Animation.SpriteSheetImage.Texture.name).Distinct().Count());
 			int direction = Math.Sign(group[0].DX);
 			Assert.All(group, kid => Assert.Equal(direction, Math.Sign(kid.DX)));
 			float x = group[0].X;
@@ -252,6 +252,15 @@ namespace Candy.Tests
 		}
 
 		[Fact]
+		public void OnceTheWaterPistolIsInTheWardrobeAScaredKidDropsNoOther()
+		{
+			InBedroomWith("InWardrobeWater Pistol");
+			InScene<Kid>().First().Scare(new RCCar());
+			Assert.Empty(InScene<WaterPistol>());
+			Assert.False(Player.DoCommentOnPistol);
+		}
+
+		[Fact]
 		public void InTheTrialOnlyPeabodysGateOpensOtherGatesAndTheBasementOfferTheFullGame()
 		{
 			var runner = InBedroomWith();
@@ -261,28 +270,32 @@ namespace Candy.Tests
 			Door gate = street.RoomObjects.OfType<NeighborGate>().Single(g => g.OtherDoor.Room.Name == "FrontYardNeighbor1");
 			PutPlayer(runner, "FrontStreetLeft", gate.MidX - street.StartX);
 			runner.Press(KeyCode.E);
-			Assert.Equal(1, ui.PopupCount);
+			Assert.NotNull(ui.TopPopup);
 			Assert.True(Shows("Uh oh, you can't go in there"));
 			Assert.Same(street, Player.Room);
 			runner.Press(KeyCode.Return);
-			Assert.Equal(0, ui.PopupCount);
+			Assert.Null(ui.TopPopup);
 
 			Room backRoom = GetRoom("BackRoomFront");
 			PutPlayer(runner, "BackRoomFront", backRoom.Doors.OfType<StairsDown>().Single().MidX - backRoom.StartX);
 			runner.Press(KeyCode.E);
-			Assert.Equal(1, ui.PopupCount);
+			Assert.NotNull(ui.TopPopup);
 			Assert.True(Shows("Uh oh, you can't go down there"));
 			Assert.Same(backRoom, Player.Room);
+			float x = Player.X;
+			runner.Hold(KeyCode.RightArrow, 2);
+			Assert.Equal(x, Player.X);
 			int opened = Application.OpenedURLs.Count;
 			runner.Press(KeyCode.Tab);
-			Assert.Equal(0, ui.PopupCount);
+			Assert.Null(ui.TopPopup);
 			Assert.Equal(opened + 1, Application.OpenedURLs.Count);
 			Assert.True(PixGame.Instance.IsTrialMode);
+			Assert.False(PixGame.Instance.IsPaused);
 
 			Room streetRight = GetRoom("FrontStreetRight");
 			PutPlayer(runner, "FrontStreetRight", streetRight.RoomObjects.OfType<NeighborGate>().Single().MidX - streetRight.StartX);
 			runner.Press(KeyCode.E);
-			Assert.Equal(0, ui.PopupCount);
+			Assert.Null(ui.TopPopup);
 			Assert.Same(GetRoom("PeabodyFrontYard"), Player.Room);
 		}
 	}

@@ -133,20 +133,20 @@ namespace Candy.Tests
 			Assert.Equal("Carve Pumpkin", Game.ActionText);
 			runner.Press(KeyCode.E);
 			Assert.True(Shows("With what?"));
-			Assert.Equal(0, ui.PopupCount);
+			Assert.Null(ui.TopPopup);
 
 			PutPlayerAt(runner, cupboard);
 			runner.Press(KeyCode.Q);
 			Assert.IsType<SerratedKnife>(Player.Item);
 			PutPlayerAt(runner, pumpkin);
 			runner.Press(KeyCode.E);
-			Assert.Equal(1, ui.PopupCount);
+			Assert.NotNull(ui.TopPopup);
 			Assert.True(PixGame.Instance.IsPaused);
 			runner.Press(KeyCode.Return);
 			runner.Press(KeyCode.RightArrow);
 			runner.Press(KeyCode.Return);
 			runner.Press(KeyCode.Backspace);
-			Assert.Equal(0, ui.PopupCount);
+			Assert.Null(ui.TopPopup);
 			Assert.False(PixGame.Instance.IsPaused);
 			Assert.Equal(2, pumpkin.NumCarvedPixels);
 			PixSaveState.Load();
@@ -263,6 +263,7 @@ namespace Candy.Tests
 			runner.Press(KeyCode.Q);
 			Assert.Same(bat, hook.Item);
 			Assert.Null(Player.Item);
+			Assert.Equal("BatHanging", bat.Image.Texture.name);
 			float rest = hook.Y + hook.EquilibriumLength;
 			Assert.Equal(rest, bat.MidY, 1);
 

@@ -114,7 +114,8 @@ namespace Candy.Tests
 			var probe = StartWithProbe(out runner);
 			var ui = PixGame.Instance.UserInterface;
 			int lowerFired = 0, wear = 0, back = 0;
-			ui.ShowPopup(Popup(new HorizontalStack(), new DialogInput { ButtonName = "MenuBack", Text = "Lower", Action = () => lowerFired++ }));
+			var lower = Popup(new HorizontalStack(), new DialogInput { ButtonName = "MenuBack", Text = "Lower", Action = () => lowerFired++ });
+			ui.ShowPopup(lower);
 			var buttons = new VerticalStack();
 			var popup = Popup(buttons,
 				new DialogInput { ButtonName = "Continue", Text = "Wear Costume", Action = () => wear++ },
@@ -135,7 +136,7 @@ namespace Candy.Tests
 
 			runner.Press(KeyCode.Backspace);
 			Assert.Equal((1, 1), (wear, back));
-			Assert.Equal(1, ui.PopupCount);
+			Assert.Same(lower, ui.TopPopup);
 			Assert.Equal(0, lowerFired);
 
 			// Shown again: a tap on its Back button does the same.
@@ -144,7 +145,7 @@ namespace Candy.Tests
 			Point backCentre = buttons.Children[1].Bounds.Center;
 			runner.Click(backCentre.X, backCentre.Y);
 			Assert.Equal((1, 2), (wear, back));
-			Assert.Equal(1, ui.PopupCount);
+			Assert.Same(lower, ui.TopPopup);
 			Assert.Equal(0, lowerFired);
 			Assert.Empty(probe.Clicked);
 		}

@@ -88,7 +88,7 @@ namespace Candy.Tests
 			runner.Press(KeyCode.RightArrow);
 			runner.Press(KeyCode.Return);
 			Assert.Equal("Ghost", Brother.Instance.Costume.Name);
-			Assert.Equal("CostumeGhost", Brother.Instance.Animation.SpriteSheetImage.Name);
+			Assert.Equal("CostumeGhost", Brother.Instance.Animation.SpriteSheetImage.Texture.name);
 			Assert.Same(player.Room, Brother.Instance.Room);
 			Assert.Contains("Booooooo!", House.Shown());
 			Assert.True(PixSaveState.GetBool("ConversationGhost"));
@@ -105,9 +105,9 @@ namespace Candy.Tests
 			// the next start
 			runner = Play.InBedroom(save);
 			Assert.Equal("Witch", InGame.Instance.Player.Costume.Name);
-			Assert.Equal("CostumeWitch", InGame.Instance.Player.Animation.SpriteSheetImage.Name);
+			Assert.Equal("CostumeWitch", InGame.Instance.Player.Animation.SpriteSheetImage.Texture.name);
 			Assert.Equal("Ghost", Brother.Instance.Costume.Name);
-			Assert.Equal("CostumeGhost", Brother.Instance.Animation.SpriteSheetImage.Name);
+			Assert.Equal("CostumeGhost", Brother.Instance.Animation.SpriteSheetImage.Texture.name);
 			Assert.Equal(new[] { "Broom", "Black Hat" }, Strip());
 		}
 

@@ -8,15 +8,9 @@ namespace Candy
 	/// </summary>
 	public class CandyGame : AdventureGame
 	{
-		bool showAd;
-		bool playAudio;
-
 		public CandyGame(int width, int height, bool showAd, bool playAudio)
 			: base(width, height)
 		{
-			this.showAd = showAd;
-			this.playAudio = playAudio;
-
 			InputManager.AddMapping("Continue", UnityEngine.KeyCode.Return);
 			InputManager.AddMapping("ContinueOrBack", UnityEngine.KeyCode.Return, UnityEngine.KeyCode.Space, UnityEngine.KeyCode.Backspace);
 			InputManager.AddMapping("Interact", UnityEngine.KeyCode.E);

@@ -76,9 +76,10 @@ namespace Candy
 			}
 			scared = true;
 
-			if (!PistolInWorld)
+			WaterPistol pistol = new WaterPistol();
+			if (!PistolInWorld && !PixSaveState.GetBool("InWardrobe" + pistol.Name))
 			{
-				new WaterPistol().Drop(MidX, MidY, InGame.Instance.GetContainingRoom(this));
+				pistol.Drop(MidX, MidY, InGame.Instance.GetContainingRoom(this));
 				PistolInWorld = true;
 				InGame.Instance.Player.DoCommentOnPistol = true;
 			}

@@ -16,15 +16,6 @@ namespace Candy
 			Gravity = 0;
 		}
 
-		public override string LookAtString
-		{
-			get
-			{
-				return PixSaveState.HasKey("GaveDadMagazine") ? "Dad's busy reading\nhis Fishing Monthly." :
-					"Dad's sitting on the box.\nHe looks bored. Maybe he'd\nlike something to read.";
-			}
-		}
-
 		public override bool CanItemInteract(InventoryItem item)
 		{
 			return item is FishingMag;
