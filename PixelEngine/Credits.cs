@@ -37,7 +37,12 @@ namespace PixelEngine
 		public override void Draw()
 		{
 			if (LineIndex < Credits.Length)
+			{
+				UnityEngine.Color color = UnityEngine.GUI.contentColor;
+				UnityEngine.GUI.contentColor = TextColor.ToUnityColor();
 				TextBlock.DrawText(Credits[LineIndex], X, Y);
+				UnityEngine.GUI.contentColor = color;
+			}
 		}
 	}
 

@@ -5,7 +5,8 @@ namespace PixelEngine
 {
 	/// <summary>
 	/// The Unity component that runs a PixGame: Unity sends it Update() every frame, and it advances the game by
-	/// Time.deltaTime and draws it. The game's screen pixels are Unity's screen pixels.
+	/// Time.deltaTime; Unity sends it OnGUI() after the camera has rendered, and it draws the game on the repaint.
+	/// The game's screen pixels are Unity's screen pixels.
 	/// </summary>
 	public class UnityHost : MonoBehaviour
 	{
@@ -40,7 +41,13 @@ namespace PixelEngine
 			if (game == null)
 				return;
 			game.Update(Time.deltaTime);
-			game.Draw();
+		}
+
+		// Unity message, for each GUI event; immediate-mode drawing shows only when made on the repaint.
+		private void OnGUI()
+		{
+			if (game != null && Event.current.type == EventType.Repaint)
+				game.Draw();
 		}
 	}
 }

@@ -71,6 +71,7 @@ namespace Candy
 			FlyTo(home, () =>
 			{
 				sitting = true;
+				Animation.PlaySequence("MovingOnScareCrow");
 				onArrived();
 			});
 		}

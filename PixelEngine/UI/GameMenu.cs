@@ -68,7 +68,9 @@ namespace PixelEngine
 		public override bool HandleGesture(PixGesture gesture)
 		{
 			if (gesture.GestureType != EPixGestureType.Tap) return false;
-			int row = (int)((gesture.Position.Y - ContentLayout.Offset.Y) / TextBlock.CellHeight);
+			float x = gesture.Position.X - ContentLayout.Offset.X;
+			if (x < 0 || x >= ContentLayout.Width) return false;
+			int row = (int)Math.Floor((gesture.Position.Y - ContentLayout.Offset.Y) / TextBlock.CellHeight);
 			if (row < 0 || row >= items.Length) return false;
 			selected = row;
 			Select();

@@ -1,6 +1,6 @@
 // Plain stand-in for Unity's textures and immediate-mode drawing that the game calls. Nothing is rendered:
 // Graphics.DrawTexture and GUI.Label record what was drawn (image name or text, and its screen position)
-// in FrameRecord, which the player program prints.
+// in FrameRecord, which the player program prints; Event.current is the GUI event that OnGUI is called for.
 using System;
 using System.Collections.Generic;
 
@@ -62,8 +62,20 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType { Layout, Repaint }
+
+	// The GUI event that OnGUI is called for.
+	public class Event
+	{
+		public static Event current { get; set; }
+
+		public EventType type { get; set; }
+	}
+
 	public static class GUI
 	{
+		public static Color contentColor { get; set; } = new Color(1f, 1f, 1f);
+
 		public static void Label(Rect position, string text)
 		{
 			FrameRecord.Items.Add(new DrawnItem { IsText = true, Name = text, X = position.x, Y = position.y });

@@ -1,6 +1,6 @@
 // Plays Unity's part for the game: creates the CandyUnityHost component, sends it the Unity messages Start and
-// then Update frame after frame at a fixed step, feeds typed input into the UnityEngine.Input stand-in, and
-// prints what the last frame drew.
+// then, frame after frame at a fixed step, Update and OnGUI (for the layout and the repaint), feeds typed input
+// into the UnityEngine.Input stand-in, and prints what the last frame drew.
 using System;
 using System.Globalization;
 using System.IO;
@@ -26,6 +26,13 @@ namespace UnityPlayer
 		{
 			Time.deltaTime = FrameSeconds;
 			Send("Update");
+			// the camera renders the scene over the whole screen, then each GUI event reaches OnGUI
+			FrameRecord.Clear();
+			foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
+			{
+				Event.current = new Event { type = type };
+				Send("OnGUI");
+			}
 			Input.NextFrame();
 		}
 

@@ -49,8 +49,12 @@ namespace Candy.Tests
 			Assert.True(Wardrobe.Instance.AddItem(new Scissors(), false));
 			Assert.True(Wardrobe.Instance.AddItem(new Broom(), false));
 
-			// "Create Costumes"
+			// "Create Costumes", after taps beside the menu and just above its first line select nothing
 			runner.Press(KeyCode.E);
+			var menu = (GameMenu)PixGame.Instance.UserInterface.TopPopup;
+			runner.Click(menu.ContentLayout.Offset.X - 10, menu.ContentLayout.Offset.Y + 10);
+			runner.Click(menu.ContentLayout.Offset.X + 10, menu.ContentLayout.Offset.Y - 2);
+			Assert.Same(menu, PixGame.Instance.UserInterface.TopPopup);
 			runner.Press(KeyCode.Return);
 			Assert.Same(Wardrobe.WardrobeUI, PixGame.Instance.UserInterface.TopPopup);
 			Assert.True(PixGame.Instance.IsPaused);

@@ -79,7 +79,7 @@ namespace Candy
 				InventoryItem target = items[PixGame.Random.Next(items.Count)];
 				StartFindObject(target, () =>
 				{
-					if (Room.RoomObjects.Contains(target))
+					if (MessesWithStuff && Room.RoomObjects.Contains(target))
 					{
 						carriedItem = target.Pickup(this);
 					}

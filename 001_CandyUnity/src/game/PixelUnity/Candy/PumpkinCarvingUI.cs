@@ -146,9 +146,9 @@ namespace Candy
             if (gesture.GestureType == EPixGestureType.Tap)
             {
 
-				int xOff = (int)((gesture.Position.X - pumpkinImageElement.ContentLayout.Offset.X) / (4 * PixGame.PixelScale));
-				int yOff = (int)((gesture.Position.Y - pumpkinImageElement.ContentLayout.Offset.Y) / (4 * PixGame.PixelScale));
-				if (xOff > 0 && xOff < pumpkinImage.Width && yOff > 0 && yOff < pumpkinImage.Height)
+				int xOff = (int)System.Math.Floor((gesture.Position.X - pumpkinImageElement.ContentLayout.Offset.X) / (4 * PixGame.PixelScale));
+				int yOff = (int)System.Math.Floor((gesture.Position.Y - pumpkinImageElement.ContentLayout.Offset.Y) / (4 * PixGame.PixelScale));
+				if (xOff >= 0 && xOff < pumpkinImage.Width && yOff >= 0 && yOff < pumpkinImage.Height)
 				{
 					TogglePixel(xOff, yOff);
 					PixGame.Instance.PlaySound("PumpkinCut");
