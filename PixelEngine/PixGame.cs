@@ -116,7 +116,6 @@ namespace PixelEngine
 
 		public virtual void Draw()
 		{
-			UnityEngine.FrameRecord.Clear();
 			if (CurrentGameState != null)
 				CurrentGameState.Draw();
 			UserInterface.Draw();
