@@ -23,16 +23,16 @@ namespace Candy
             blockedStart.Depth = 0.91f;
             AddObject(blockedStart, -PixGame.PixelScale, FloorFront);
 
-            Fence f2 = new Fence("FrontFence", 11);
-            f2.Depth = 0.91f;
-            f2.DrawEnd = false;
-            f2.DrawStart = false;
-            AddObject(f2, PixGame.PixelScale * 5, FloorBack);
+            Fence fence = new Fence("FrontFence", 11);
+            fence.Depth = 0.91f;
+            fence.DrawEnd = false;
+            fence.DrawStart = false;
+            AddObject(fence, PixGame.PixelScale * 5, FloorBack);
 
-            SimpleObject unreachableDestination = new SimpleObject("FallBush");
-            unreachableDestination.X = EndX - PixGame.PixelScale * 45;
-            unreachableDestination.Y = FloorBack - unreachableDestination.Height;
-            AddObject(unreachableDestination);
+            SimpleObject bush = new SimpleObject("FallBush");
+            bush.X = EndX - PixGame.PixelScale * 45;
+            bush.Y = FloorBack - bush.Height;
+            AddObject(bush);
         }
     }
 
@@ -41,15 +41,15 @@ namespace Candy
         public BackerYardFront()
             : base("HouseFront", AdventureLib.Room.RoomWidth * 3 + PixGame.PixelScale * 57, 0, "FrontYard")
         {
-            Fence f2 = new Fence("FrontFence", 11);
-            f2.Depth = 0.91f;
-            f2.DrawStart = false;
-            f2.DrawEnd = false;
+            Fence fence = new Fence("FrontFence", 11);
+            fence.Depth = 0.91f;
+            fence.DrawStart = false;
+            fence.DrawEnd = false;
             SimpleObject blockedEnd = new SimpleObject("FrontFenceEndBlocked");
             blockedEnd.Depth = 0.91f;
             AddObject(blockedEnd, PixGame.PixelScale * 66, FloorFront);
 
-            AddObject(f2, 0, FloorBack);
+            AddObject(fence, 0, FloorBack);
         }
     }
 }

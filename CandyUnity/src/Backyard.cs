@@ -15,15 +15,15 @@ namespace Candy
         {
             AddLeftExit();
 
-            SimpleObject unreachableDestination = new SimpleObject("FallBush");
-            unreachableDestination.X = StartX + PixGame.PixelScale * 40;
-            unreachableDestination.Y = FloorBack - unreachableDestination.Height;
-            AddObject(unreachableDestination);
+            SimpleObject bush = new SimpleObject("FallBush");
+            bush.X = StartX + PixGame.PixelScale * 40;
+            bush.Y = FloorBack - bush.Height;
+            AddObject(bush);
 
-            unreachableDestination = new SimpleObject("FallBush");
-            unreachableDestination.X = StartX + PixGame.PixelScale * 90;
-            unreachableDestination.Y = FloorBack - unreachableDestination.Height;
-            AddObject(unreachableDestination);
+            bush = new SimpleObject("FallBush");
+            bush.X = StartX + PixGame.PixelScale * 90;
+            bush.Y = FloorBack - bush.Height;
+            AddObject(bush);
 
             StorageBinStuck bin = new StorageBinStuck();
             AddObject(bin, PixGame.PixelScale * 53, FloorMid);

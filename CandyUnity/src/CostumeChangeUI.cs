@@ -160,19 +160,19 @@ namespace Candy
 					var list = new List<SequenceStep>();
 					for (int i = 0; i < costume.Conversation.Length; i++)
 					{
-						MovingActor tmp = speaker;
+						MovingActor stepSpeaker = speaker;
 						string text = costume.Conversation[i];
 						list.Add(new SequenceStep()
 						{
 							StartAction = delegate
 							{
-								tmp.SayText(text);
-								tmp.SwitchPose();
+								stepSpeaker.SayText(text);
+								stepSpeaker.SwitchPose();
 							},
 
 							FinishCheck = delegate (ScriptedSequence thing)
 							{
-								return !tmp.Speaking;
+								return !stepSpeaker.Speaking;
 							}
 						});
 						// Alternate between actors

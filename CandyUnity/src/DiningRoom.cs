@@ -22,9 +22,9 @@ namespace Candy
             table.Y = FloorMid - table.Height;
             AddObject(table);
 
-            CandyBowl blanket = new CandyBowl();
-            blanket.Depth = table.Depth-0.001f;
-            AddObject(blanket, PixGame.PixelScale*37, table.Y+PixGame.PixelScale);
+            CandyBowl candyBowl = new CandyBowl();
+            candyBowl.Depth = table.Depth-0.001f;
+            AddObject(candyBowl, PixGame.PixelScale*37, table.Y+PixGame.PixelScale);
 
             //chair
             var chairLeft = new SimpleObject("ChairLeft");

@@ -11,7 +11,7 @@ namespace Candy
         MomInLayZBoy momInLazZBoy;
         SimpleObject layZboy;
         Mom mom;
-        bool go;
+        bool momInMotion;
 
         public override float LightLevel
         {
@@ -21,7 +21,7 @@ namespace Candy
         HouseCandy houseCandy;
         List<TrickOrTreatKid> kids;
 
-        public bool MomInMotion { get => go; set => go = value; }
+        public bool MomInMotion { get => momInMotion; set => momInMotion = value; }
 
         public LivingRoom()
             : base("HouseFront", 0, 0, "LivingRoom")

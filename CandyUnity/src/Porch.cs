@@ -12,8 +12,8 @@ namespace Candy
             fenceL.Depth = 0.01f;
             AddObject(fenceL, 0, EndY);
 
-            Fence f2 = new Fence("FrontFence", 19);
-            AddObject(f2, AdventureLib.Room.RoomWidth - PixGame.PixelScale, EndY);
+            Fence fenceR = new Fence("FrontFence", 19);
+            AddObject(fenceR, AdventureLib.Room.RoomWidth - PixGame.PixelScale, EndY);
 
             var shelves = new ShelvesOutside();
             AddObject(shelves, PixGame.PixelScale * 42, FloorMid);

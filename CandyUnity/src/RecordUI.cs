@@ -18,13 +18,13 @@ namespace Candy
 			PixGameBase.InputManager.AddMappingAlias("Record", "MenuBack");
 			PixGameBase.InputManager.AddMappingAlias("Play", "VisitWebsite");
 
-			var children = new HorizontalStack();
-			children.HorizontalPadding = PixGame.PixelScale * 3;
-			children.VerticalPadding = PixGame.PixelScale * 3;
-			Child = children;
+			var row = new HorizontalStack();
+			row.HorizontalPadding = PixGame.PixelScale * 3;
+			row.VerticalPadding = PixGame.PixelScale * 3;
+			Child = row;
 
 			var left = new VerticalStack();
-			children.Children.Add(left);
+			row.Children.Add(left);
 
 			left.Children.Add(recordButton = new ArrowTouchButton("Record")
 				{
@@ -48,10 +48,10 @@ namespace Candy
 				});
 			}
 
-			children.Children.Add(new UIElement() { Width = ScalableUI.Scale * 5 });
+			row.Children.Add(new UIElement() { Width = ScalableUI.Scale * 5 });
 
 			var right = new VerticalStack();
-			children.Children.Add(right);
+			row.Children.Add(right);
 			right.Children.Add(new ArrowTouchButton("Play")
 				{
 					Child = new ImageElement()

@@ -8,11 +8,11 @@ namespace Candy
 	{
 		public override string ActionString {
 			get {
-				return playerOnCrate ? "Climb down" : "Climb on Hay Bale";
+				return playerOnBale ? "Climb down" : "Climb on Hay Bale";
 			}
 		}
 
-		private bool playerOnCrate = false;
+		private bool playerOnBale = false;
 
 		public SturdyHayBale () : base("HayBale")
 		{
@@ -22,12 +22,12 @@ namespace Candy
 
 		public override bool CanPickup ()
 		{
-			return !playerOnCrate;
+			return !playerOnBale;
 		}
 
 		public override InventoryItem Pickup (PixEntity entity)
 		{
-			if (playerOnCrate) {
+			if (playerOnBale) {
 				if (entity is Player) {
 					InGame.Instance.Player.SayText ("Not while I'm standing on it!");
 					return null;
@@ -43,15 +43,15 @@ namespace Candy
 					Y = FloorLevel - Height;
 					DX = DY = 0;
 				}
-				if (playerOnCrate) {
+				if (playerOnBale) {
 					InGame.Instance.Player.Y = Room.FloorMid - InGame.Instance.Player.Height;
 					InGame.Instance.Player.ClearForceStart ();
-					playerOnCrate = false;
+					playerOnBale = false;
 				} else {
 					InGame.Instance.Player.Y = BoundingBox.Top - InGame.Instance.Player.Height + PixGame.PixelScale;
 					InGame.Instance.Player.ForceStartMoveX = BoundingBox.Left - PixGame.PixelScale*3;
 					InGame.Instance.Player.ForceEndMoveX = BoundingBox.Right + PixGame.PixelScale*3;
-					playerOnCrate = true;
+					playerOnBale = true;
 				}
 
 				this.PlaySound ("DefaultItem");

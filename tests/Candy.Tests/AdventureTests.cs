@@ -47,7 +47,7 @@ namespace Candy.Tests
 			return text.Split('\n').All(line => FrameRecord.Items.Any(item => item.IsText && item.Name == line));
 		}
 
-		static float Cells(float x)
+		static float ArtPixels(float x)
 		{
 			return x / PixGame.PixelScale;
 		}
@@ -67,13 +67,13 @@ namespace Candy.Tests
 			Room hallway = State.GetRoom("Hallway");
 			Assert.Same(hallway, Player.Room);
 			Assert.Same(hallway, State.CurrentRoom);
-			Assert.Equal(25, Cells(Player.X - hallway.StartX));
+			Assert.Equal(25, ArtPixels(Player.X - hallway.StartX));
 			Assert.Equal(hallway.FloorMid, Player.Y + Player.Height);
 			Assert.Equal("Go Downstairs", State.ActionText);
 
 			runner.Press(KeyCode.E);
 			Assert.Same(kitchen, Player.Room);
-			Assert.Equal(11, Cells(Player.X - kitchen.StartX));
+			Assert.Equal(11, ArtPixels(Player.X - kitchen.StartX));
 		}
 
 		#endregion
@@ -90,7 +90,7 @@ namespace Candy.Tests
 			runner.Hold(KeyCode.LeftArrow, 2);
 			Assert.Same(left, Player.Room);
 			Assert.Same(left, State.CurrentRoom);
-			Assert.InRange(Cells(Player.X - left.StartX), 85, 95);
+			Assert.InRange(ArtPixels(Player.X - left.StartX), 85, 95);
 
 			runner.Hold(KeyCode.RightArrow, 2);
 			Assert.Same(right, Player.Room);
