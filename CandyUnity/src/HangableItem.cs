@@ -26,7 +26,7 @@ namespace Candy
 			base.Interact (entity);
 			if (hanging) {
 				DY = 0;
-				MidY = MidY = band.Y + band.EquilibriumLength + PixGame.PixelScale*4;
+				MidY = band.Y + band.EquilibriumLength + PixGame.PixelScale*4;
 				foreach (IScarableEntity scarable in InGame.Instance.ScarableEntities) scarable.Scare(this);
 			}
 		}

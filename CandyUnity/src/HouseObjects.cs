@@ -796,8 +796,7 @@ namespace Candy
         /// </summary>
         public Bed()
         {
-            var image = PixGame.Instance.GetImage("Bed");
-            Animation = new PixAnimation(image);
+            Animation = new PixAnimation(PixGame.Instance.GetImage("Bed"));
             Animation.AddSequence("Default", new[] { 0 }, 0, false);
             Animation.AddSequence("GirlSleep", new[] { 1, 2 }, 0.6f, false);
             ActionString = "Go to Bed";
@@ -826,8 +825,7 @@ namespace Candy
         /// </summary>
         public BrotherBed()
         {
-            var image = PixGame.Instance.GetImage("BrotherBed");
-            Animation = new PixAnimation(image);
+            Animation = new PixAnimation(PixGame.Instance.GetImage("BrotherBed"));
             Animation.AddSequence("Default", new[] { 0 }, 0, false);
             Animation.AddSequence("BrotherInBed", new[] { 1, 2 }, 0.2f, false);
         }
@@ -843,8 +841,7 @@ namespace Candy
         /// </summary>
         public BedParents()
         {
-            var image = PixGame.Instance.GetImage("BedParents");
-            Animation = new PixAnimation(image);
+            Animation = new PixAnimation(PixGame.Instance.GetImage("BedParents"));
             Animation.AddSequence("Default", new[] { 0 }, 0, false);
             Animation.AddSequence("MomInBed", new[] { 1 }, 0, false);
         }
@@ -934,9 +931,9 @@ namespace Candy
         {
             get
             {
-                int val = 0;
-                PixSaveState.TryGetInt(saveName + "NumVisits", ref val);
-                return val;
+                int numVisits = 0;
+                PixSaveState.TryGetInt(saveName + "NumVisits", ref numVisits);
+                return numVisits;
             }
             set
             {

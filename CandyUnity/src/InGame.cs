@@ -457,7 +457,7 @@ namespace Candy
 
                 SetRoom(Player.Room);
 
-                if (!PixSaveState.HasKey("SaidIntroText") && Player.Room as Bedroom != null)
+                if (!PixSaveState.HasKey("SaidIntroText") && Player.Room is Bedroom)
                 {
                     Player.Freeze();
                     Player.SayText("Halloween. One of my favorite\ntimes of the year.", 5f, () =>

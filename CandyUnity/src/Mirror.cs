@@ -9,7 +9,7 @@ namespace Candy
 		{
 			get
 			{
-				return (InGame.Instance.Player as Player).Costume.MirrorText;
+				return InGame.Instance.Player.Costume.MirrorText;
 			}
 		}
 		public Mirror() : base("Dresser")

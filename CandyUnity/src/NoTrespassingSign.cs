@@ -49,11 +49,7 @@ namespace Candy
 				InGame.Instance.Player.SayText ("I think I'll leave it\nto keep the kids away.");
 				return null;
 			} else {
-				InventoryItem result = base.Pickup (entity);
-				if (result == null) {
-					return null;
-				}
-				return result;
+				return base.Pickup (entity);
 			}
 		}
 	}

@@ -323,7 +323,7 @@ namespace Candy
         {
             peabody = new Peabody();
             AddObject(peabody,
-                (float)(StartX + 50 * PixGame.PixelScale), FloorMid);
+                StartX + 50 * PixGame.PixelScale, FloorMid);
             peabody.StartWander();
 
             if (mrPickles != null)

@@ -11,17 +11,17 @@ namespace Candy
 	public partial class WardrobeItem : ILandable
 	{
 		public Vector2 Velocity;
-		MovingActor tCarriedBy;
+		MovingActor carriedBy;
 
 		public MovingActor CarriedBy
 		{
 			get
 			{
-				return tCarriedBy;
+				return carriedBy;
 			}
 			set
 			{
-				tCarriedBy = value;
+				carriedBy = value;
 				AfterMove();
 				Velocity = Vector2.Zero;
 			}
@@ -52,14 +52,7 @@ namespace Candy
 			{
 				X = CarriedBy.X;
 				Y = CarriedBy.Y;
-				if (CarriedBy is WardrobeItem)
-				{
-					Sprite.Depth = ((WardrobeItem)CarriedBy).Sprite.Depth - 0.0001f;
-				}
-				else
-				{
-					Sprite.Depth = CarriedBy.Sprite.Depth - 0.0001f;
-				}
+				Sprite.Depth = CarriedBy.Sprite.Depth - 0.0001f;
 			}
 			base.Update(gameTime);
 		}

@@ -30,7 +30,7 @@ namespace PixelEngine
 		{
 			this.container = container;
 			this.inputs = inputs;
-			var children = container is VerticalStack ? ((VerticalStack)container).Children : ((HorizontalStack)container).Children;
+			var children = ((UIContainer)container).Children;
 			foreach (var input in inputs)
 			{
 				var button = new DialogButton(input.ButtonName, input.Text) { HorizontalPadding = 2 * TextBlock.CellWidth };
