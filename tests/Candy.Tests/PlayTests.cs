@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Candy.Tests
 {
-	/// <summary>Jobs of the trial played through with the keys, the player put where the job starts.</summary>
+	/// <summary>The trial played through with the keys, the player put where each task starts.</summary>
 	public class PlayTests
 	{
 		static InGame Game => InGame.Instance;
@@ -25,7 +25,7 @@ namespace Candy.Tests
 		/// <summary>The last frame drew this line of text.</summary>
 		static bool Shows(string line) => FrameRecord.Items.Any(item => item.IsText && item.Name == line);
 
-		/// <summary>In the bedroom, the bedroom speech heard in an earlier session.</summary>
+		/// <summary>In the bedroom, the bedroom speech already heard.</summary>
 		static UnityRunner Playing() => Play.InBedroom(House.SaveWith(("SaidIntroText", true)));
 
 		/// <summary>The player stands in the room, its middle x (screen pixels) from the room's left edge.</summary>
